@@ -308,7 +308,7 @@ namespace iQuoteSetup
                 frmPrepare.Dispose();
 
                 // A failure is only logged at VeryHigh. The wizard stays on the current page.
-                if (rc != ReturnCode.OK)
+                if (rc != ReturnCode.Ok)
                 {
                     Log.Write("GetNecessaryData of Data_Local.iqz Error: Return Code " + rc, LogFileLevel.VeryHigh, "Program", "Main");
                     Application.DoEvents();

@@ -34,7 +34,7 @@ namespace iQuoteSetup.Installers
                 pf.ShowDialog();
                 var rc = pf.ReturnCode;
                 pf.Dispose();
-                if (rc != ReturnCode.Success)
+                if (rc != ReturnCode.Ok)
                 {
                     Log.Write($"GetNecessaryData of Setup_iQuoteBackOffice.iqz Error: Return Code {rc}", LogFileLevel.VeryHigh, "Program", "Main");
                     Application.DoEvents();
@@ -251,7 +251,7 @@ namespace iQuoteSetup.Installers
                     pf.ShowDialog();
                     var rc = pf.ReturnCode;
                     pf.Dispose();
-                    if (rc != ReturnCode.Success)
+                    if (rc != ReturnCode.Ok)
                     {
                         Log.Write($"GetNecessaryData of Setup_iQuoteService.iqz Error: Return Code {rc}", LogFileLevel.VeryHigh, "Program", "Main");
                         Application.DoEvents();

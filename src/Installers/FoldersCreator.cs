@@ -42,7 +42,7 @@ namespace iQuoteSetup.Installers
                     pf.ShowDialog();
                     var rc = pf.ReturnCode;
                     pf.Dispose();
-                    if (rc != ReturnCode.Success)
+                    if (rc != ReturnCode.Ok)
                     {
                         Log.Write($"GetNecessaryData of Data_Server.iqz Error: Return Code {rc}", LogFileLevel.VeryHigh, "Program", "Main");
                         Application.DoEvents();
@@ -58,7 +58,7 @@ namespace iQuoteSetup.Installers
                     pf.ShowDialog();
                     var rc = pf.ReturnCode;
                     pf.Dispose();
-                    if (rc != ReturnCode.Success)
+                    if (rc != ReturnCode.Ok)
                     {
                         Log.Write($"GetNecessaryData of Data_Local.iqz Error: Return Code {rc}", LogFileLevel.VeryHigh, "Program", "Main");
                         Application.DoEvents();

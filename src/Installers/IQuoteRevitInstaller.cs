@@ -106,7 +106,7 @@ namespace iQuoteSetup.Installers
                   pf.ShowDialog();
                   ReturnCode code = pf.ReturnCode;
                   pf.Dispose();
-                  if (code != ReturnCode.Okay)
+                  if (code != ReturnCode.Ok)
                   {
                      Log.Write($"GetNecessaryData of {Ziz} Error: Return Code {code}", LogFileLevel.VeryHigh, "Program", "Main");
 
