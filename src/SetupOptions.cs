@@ -49,7 +49,7 @@ namespace iQuoteSetup
             {
                 // Public server share, kept apart from PrivateAttachmentsPath under the same
                 // "iQuote\Server" parent.
-                return Path.Combine(LibraryPathRoot, @"iQuote\Server\Public"); ;
+                return Path.Combine(LibraryPathRoot, "iQuote", "Server", "Public"); ;
             }
         }
 
@@ -57,7 +57,7 @@ namespace iQuoteSetup
         {
             get
             {
-                return Path.Combine(LibraryPathRoot, @"iQuote\Local");
+                return Path.Combine(LibraryPathRoot, "iQuote", "Local");
             }
         }
 
@@ -65,7 +65,7 @@ namespace iQuoteSetup
         {
             get
             {
-                return Path.Combine(LibraryPathRoot, @"iQuote\Server\Private");
+                return Path.Combine(LibraryPathRoot, "iQuote", "Server", "Private");
             }
         }
         
@@ -76,7 +76,7 @@ namespace iQuoteSetup
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteCad");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteCad");
             }
         }
         /// <summary>
@@ -86,49 +86,49 @@ namespace iQuoteSetup
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteRevit");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteRevit");
             }
         }
         public static string PercorsoProgrammaWin
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteWin");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteWin");
             }
         }
         public static string PercorsoProgrammaLiveUpdate
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteLiveUpdate");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteLiveUpdate");
             }
         }
         public static string PercorsoProgrammaCad
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteCad");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteCad");
             }
         }
         public static string PercorsoProgrammaRevit
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteRevit");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteRevit");
             }
         }
         public static string PercorsoProgrammaBackoffice
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteBackoffice");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteBackoffice");
             }
         }
         public static string PercorsoProgrammaService
         {
             get
             {
-                return Path.Combine(PercorsoProgrammaRoot, @"iQuote\iQuoteService");
+                return Path.Combine(PercorsoProgrammaRoot, "iQuote", "iQuoteService");
             }
         }
         

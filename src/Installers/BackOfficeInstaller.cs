@@ -265,7 +265,7 @@ namespace iQuoteSetup.Installers
                     if (Directory.Exists(installDir))
                         Directory.Delete(installDir, true);
 
-                    Utilities.CopyFolder(Path.Combine(Program.TempFolder, "Setup\\iQuoteService"), installDir);
+                    Utilities.CopyFolder(Path.Combine(Program.TempFolder, "Setup", "iQuoteService"), installDir);
 
                     var startInfo = new ProcessStartInfo
                     {

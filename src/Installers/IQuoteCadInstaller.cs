@@ -441,7 +441,8 @@ namespace iQuoteSetup.Installers
                                 {
                                     RegistryKey regAutoVersion = regAuto.OpenSubKey(str);
 
-                                    string[] Chiave = str.Split(':');
+                                    // Registry names ignore case; some registries hand them back lower-cased.
+                                    string[] Chiave = str.ToUpper().Split(':');
                                     if (Chiave.Length != 2) continue;
 
                                     if (!Chiave[0].StartsWith(cad)) continue;

@@ -153,7 +153,7 @@ namespace iQuoteSetup.Installers
 
             System.Diagnostics.ProcessStartInfo pi;
             System.Diagnostics.Process pr;
-            pi = new System.Diagnostics.ProcessStartInfo($"{SetupOptions.PercorsoProgrammaLiveUpdate}\\iQuoteLiveUpdate.exe", "/Silent");
+            pi = new System.Diagnostics.ProcessStartInfo(Path.Combine(SetupOptions.PercorsoProgrammaLiveUpdate, "iQuoteLiveUpdate.exe"), "/Silent");
 
 
             pr = new System.Diagnostics.Process();

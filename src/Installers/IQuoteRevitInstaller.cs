@@ -36,17 +36,17 @@ namespace iQuoteSetup.Installers
          switch (versione)
          {
             case VersioneRevit.R2024:
-               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk\\Revit\\Addins\\2024");
+               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk", "Revit", "Addins", "2024");
                break;
 
             case VersioneRevit.R2025:
-               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk\\Revit\\Addins\\2025");
+               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk", "Revit", "Addins", "2025");
                break;
             case VersioneRevit.R2026:
-               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk\\Revit\\Addins\\2026");
+               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk", "Revit", "Addins", "2026");
                break;
             case VersioneRevit.R2027:
-               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk\\Revit\\Addins\\2027");
+               CurrentAddinFolder = Path.Combine(RevitAddinFolder, "Autodesk", "Revit", "Addins", "2027");
                break;
 
          }
@@ -256,7 +256,8 @@ namespace iQuoteSetup.Installers
                   foreach (string key2 in subkeynames2)
                   {
                      Microsoft.Win32.RegistryKey key2Key = revitKey2.OpenSubKey(key2);
-                     string[] splitted = key2.Split(':');
+                     // Registry names ignore case; some registries hand them back lower-cased.
+                     string[] splitted = key2.ToUpper().Split(':');
 
                      switch (key) {
 
@@ -385,7 +386,7 @@ namespace iQuoteSetup.Installers
 
       /// <summary>
       /// Collects the Chiave values of registered applications whose Type parses to the given
-      /// version, and adds their full key names to Descr. An unparsable Type leaves tipoTra at the
+      /// version, and adds their key names to Descr. An unparsable Type leaves tipoTra at the
       /// enum default and is compared as that value.
       /// </summary>
       private static List<string> LookForRegistryKey(VersioneRevit tipo, ref List<string> Descr)
@@ -407,7 +408,7 @@ namespace iQuoteSetup.Installers
                            Enum.TryParse(rks.GetValue("Type").ToString(), out VersioneRevit tipoTra);
                            if (tipoTra == tipo)
                            {
-                              Descr.Add(rks.Name);
+                              Descr.Add(rks.Name.Split('\\').Last());
                               rkto.Add(rks.GetValue("Chiave").ToString());
                            }
                         }
@@ -434,7 +435,7 @@ namespace iQuoteSetup.Installers
          string path = "";
 
          List<string> deleted = new List<string>();
-         // The full key names go into deleted, and the returned Chiave list is discarded. Each
+         // The key names go into deleted, and the returned Chiave list is discarded. Each
          // name is then combined into a relative path below.
          LookForRegistryKey(tipo, ref deleted);
          using (Microsoft.Win32.RegistryKey rkconfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit"))

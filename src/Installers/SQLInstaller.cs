@@ -127,7 +127,7 @@ namespace iQuoteSetup.Installers
 
                 ExtractIQZ("Third Parts_SQL2025.iqz");
 
-                string sqlPath = Path.Combine(Program.TempFolder, @"Third Parts\SQLEXPR_x64_ENU_2025.exe");
+                string sqlPath = Path.Combine(Program.TempFolder, "Third Parts", "SQLEXPR_x64_ENU_2025.exe");
 
                 string installString = "";
                 // The two commands differ only in /Q (fully silent) versus /QS (progress shown, no
@@ -215,7 +215,7 @@ namespace iQuoteSetup.Installers
                     return false;
                 }
 
-                string dbBackupPath = Path.Combine(Program.TempFolder, @"Data\Database");
+                string dbBackupPath = Path.Combine(Program.TempFolder, "Data", "Database");
 
                 // Stop IIS
                 RunProcess("iisreset /stop", "InstallDB");
