@@ -44,7 +44,8 @@ namespace iQuoteSetup.Installers
                 }
                 Utilities.CopyFolder(Path.Combine(Program.TempFolder, "Setup", "iQuoteWin"), win.FullName);
 
-                Utilities.CreateShortcutForAllUsers("iQuoteWin", $"{SetupOptions.PercorsoProgrammaWin}\\iQuoteWin.exe", $"{SetupOptions.PercorsoProgrammaWin}\\iQuoteWin.exe", "", "");
+                string exe = Path.Combine(win.FullName, "iQuoteWin.exe");
+                Utilities.CreateShortcutForAllUsers("iQuoteWin", exe, exe, "", "");
 
                 using (RegistryKey rk = Registry.LocalMachine.CreateSubKey(REGISTRY_KEY))
                 {
