@@ -55,6 +55,9 @@ namespace IWshRuntimeLibrary
             set;
         }
 
+        // Hotkey (get and set): slots this program doesn't call.
+        void _VtblGap1_2();
+
         [DispId(1003)]
         string IconLocation
         {
@@ -69,6 +72,9 @@ namespace IWshRuntimeLibrary
             set;
         }
 
+        // RelativePath (set): a slot this program doesn't call.
+        void _VtblGap2_1();
+
         [DispId(1005)]
         string TargetPath
         {
@@ -82,6 +88,9 @@ namespace IWshRuntimeLibrary
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
         }
+
+        // WindowStyle, WorkingDirectory (get and set) and Load: slots this program doesn't call.
+        void _VtblGap3_5();
 
         /// <summary>
         /// Writes the shortcut file, using the properties set above.

@@ -21,6 +21,11 @@ namespace IWshRuntimeLibrary
         public string IconLocation { get; set; }
         public string TargetPath { get; set; }
 
+        // The interface's reserved vtable slots, for the members the setup doesn't call.
+        void IWshShortcut._VtblGap1_2() { }
+        void IWshShortcut._VtblGap2_1() { }
+        void IWshShortcut._VtblGap3_5() { }
+
         public void Save()
         {
             File.WriteAllLines(FullName, new[] { "[Shortcut]", "TargetPath=" + TargetPath, "Arguments=" + Arguments, "IconLocation=" + IconLocation, "Description=" + Description });
