@@ -152,8 +152,7 @@ namespace iQuoteSetup.Preferenze
             }
             else
             {
-                // The CAD branch is gated on PercorsoCadTemplatePath, but the value stored below
-                // is still built from LibraryPathLocal.
+                // The CAD branch stores the chosen CAD template path, when one is set.
                 if (!SetupOptions.PercorsoCadTemplatePath.Equals(""))
                 {
                     if (ListaPreferenzeLocali.FirstOrDefault(p => p.Chiave.Equals(TipoPreferenzaLocale.CadTemplatePath.ToString())) == null)
@@ -163,7 +162,7 @@ namespace iQuoteSetup.Preferenze
                             Chiave = TipoPreferenzaLocale.CadTemplatePath.ToString(),
                             Id = Guid.Empty,
                             Utente = null,
-                            Valore = Path.Combine(SetupOptions.LibraryPathLocal, "CadTemplates")
+                            Valore = SetupOptions.PercorsoCadTemplatePath
                         });
                     }
                 }
