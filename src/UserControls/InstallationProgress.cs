@@ -65,12 +65,15 @@ namespace iQuoteSetup.UserControls
                 MainLB.Text = Resources.InstallingServer;
                 Application.DoEvents();
                 returnCode = InstallaServer();
-                // The return code is only logged here. A failed part still gets its uninstall
-                // entry and its progress step, and the parts after it still run.
+                // A failed part is shown to the user and gets no uninstall entry. It still takes
+                // its progress step, and the parts after it still run.
                 Log.Write($"InstallaServer ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Create the will be uninstaller entry for BackOfffice installation
-                Utilities.CreateUninstaller(Guid.Parse("c00d67e1-2b13-4581-a90d-136715ef236a"),"iQuote Management Server","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallBackoffice"));
+                if (returnCode != ReturnCode.Ok)
+                    MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    Utilities.CreateUninstaller(Guid.Parse("c00d67e1-2b13-4581-a90d-136715ef236a"),"iQuote Management Server","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallBackoffice"));
 
                 MainPB.Increment(1);
                 Application.DoEvents();
@@ -85,7 +88,10 @@ namespace iQuoteSetup.UserControls
                 Log.Write($"InstallaClient ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Create the will be uninstaller entry for iQuoteWin installation
-                Utilities.CreateUninstaller(Guid.Parse("9da6b5bf-0bb5-4238-95d5-456741113fdc"),"iQuoteWin","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallWin"));
+                if (returnCode != ReturnCode.Ok)
+                    MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    Utilities.CreateUninstaller(Guid.Parse("9da6b5bf-0bb5-4238-95d5-456741113fdc"),"iQuoteWin","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallWin"));
 
                 MainPB.Increment(1);
                 Application.DoEvents();
@@ -101,9 +107,11 @@ namespace iQuoteSetup.UserControls
                 // Several CAD applications can share one version. This list makes sure each
                 // version gets only one uninstall entry.
                 List<VersioneCad> versioniInstallate = new List<VersioneCad>();
+                if (returnCode != ReturnCode.Ok)
+                    MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 foreach (CadApp cad in SetupOptions.CadApplications)
                 {
-                    if (versioniInstallate.Contains(cad.versione) == false)
+                    if (returnCode == ReturnCode.Ok && versioniInstallate.Contains(cad.versione) == false)
                     {
                         // Each version pairs a distinct GUID with a matching switch on
                         // Uninstall.exe. A version with no case here gets no entry.
@@ -225,9 +233,11 @@ namespace iQuoteSetup.UserControls
                 // Same once-per-version rule as the CAD list above, applied to the Revit
                 // applications.
                 List<VersioneRevit> versioniInstallate = new List<VersioneRevit>();
+                if (returnCode != ReturnCode.Ok)
+                    MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 foreach (RevitApp revit in SetupOptions.RevitApplications)
                 {
-                    if (versioniInstallate.Contains(revit.versione) == false)
+                    if (returnCode == ReturnCode.Ok && versioniInstallate.Contains(revit.versione) == false)
                     {
                         switch (revit.versione)
                         {
@@ -276,7 +286,10 @@ namespace iQuoteSetup.UserControls
                 Log.Write($"InstallaLiveUpdate ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Create the will be uninstaller entry for LiveUpdate installation
-                Utilities.CreateUninstaller(Guid.Parse("3724ec50-c4ab-468e-aeb4-ee4f1836108d"),"iQuote Live Update","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallLiveUpdate"));
+                if (returnCode != ReturnCode.Ok)
+                    MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    Utilities.CreateUninstaller(Guid.Parse("3724ec50-c4ab-468e-aeb4-ee4f1836108d"),"iQuote Live Update","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallLiveUpdate"));
 
                 MainPB.Increment(1);
                 Application.DoEvents();

@@ -156,7 +156,10 @@ namespace iQuoteSetup.UserControls
             tbSceltaPercorsoFile.Text = SetupOptions.SelectedLibraryPath;
 
             // Cleared before the selection check, so with no selected row the panel stays empty
-            // instead of showing the previous component.
+            // instead of showing the previous component. The panel taken out is disposed, since
+            // each refresh builds a new one.
+            foreach (Control panel in splitContainer1.Panel2.Controls.Cast<Control>().ToList())
+                panel.Dispose();
             splitContainer1.Panel2.Controls.Clear();
 
             if (gridComponents.SelectedRows.Count == 0)
@@ -222,7 +225,7 @@ namespace iQuoteSetup.UserControls
         {
             Log.Write("Starting btnSceltaPercorsoFile_Click", LogFileLevel.Normal, "SceltaComponenti", "btnSceltaPercorsoFile_Click");
 
-            FolderBrowserDialog ofd = new FolderBrowserDialog();
+            using FolderBrowserDialog ofd = new FolderBrowserDialog();
             ofd.SelectedPath = SetupOptions.SelectedLibraryPath;
             // On cancel the previous folder is kept and nothing is refreshed.
             if (ofd.ShowDialog() == DialogResult.OK)
@@ -238,7 +241,7 @@ namespace iQuoteSetup.UserControls
         {
             Log.Write("Starting btnSceltaPercorsoInstallazione_Click", LogFileLevel.Normal, "SceltaComponenti", "btnSceltaPercorsoInstallazione_Click");
 
-            FolderBrowserDialog ofd = new FolderBrowserDialog();
+            using FolderBrowserDialog ofd = new FolderBrowserDialog();
             ofd.SelectedPath = SetupOptions.SelectedPercorsoProgramma;
             if (ofd.ShowDialog() == DialogResult.OK)
             {
@@ -331,9 +334,9 @@ namespace iQuoteSetup.UserControls
             // pushes its state back into the grid; otherwise setting the checkbox would call
             // SelectAll on that panel again and overwrite its own per-version choices.
             disableCadEvent = true;
-            // Only rows currently displayed are searched; the first row whose name matches gets
-            // the value.
-            int count = gridComponents.DisplayedRowCount(false);
+            // Every row is searched, shown or scrolled away; the first row whose name matches
+            // gets the value.
+            int count = gridComponents.Rows.Count;
             for (int i = 0; i < count; i++)
             {
                 if (gridComponents.Rows[i].Cells["colComponente"].Value?.ToString() == Component)
