@@ -1,11 +1,14 @@
 using iQuoteSetup.Enums;
 using iQuoteSetup.Installers;
+using iQuoteSetup.Models;
 using iQuoteSetup.UserControls;
 using Microsoft.Win32;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace iQuoteSetup.Tests
@@ -25,6 +28,29 @@ namespace iQuoteSetup.Tests
         {
             using (InstallationProgress page = new InstallationProgress())
                 page.IniziaInstallazione();
+        }
+
+        /// <summary>
+        /// Runs the action, closing the message box with the given caption that it shows; true when
+        /// one was shown.
+        /// </summary>
+        static bool ShowsMessage(string caption, Action action)
+        {
+            bool shown = false;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Text == caption).ToList())
+                    {
+                        shown = true;
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
         }
 
         static string CmdLog => File.ReadAllText(Path.Combine(TestEnvironment.Root, "cmd.log"));
@@ -56,6 +82,11 @@ namespace iQuoteSetup.Tests
             const string acad = @"SOFTWARE\Autodesk\AutoCAD\R24.3\ACAD-7101:409";
             SetupOptions.CadApplications = IQuoteCadInstaller.SearchAutoCAD().Where(a => a.tipo == SoftwareType.AutoCAD).ToList();
             SetupOptions.installCad = true;
+            // A temporary folder with a space in its path, and a CAD template folder of its own.
+            Program.TempFolder = Path.Combine(TestEnvironment.Root, "temp folder");
+            Directory.CreateDirectory(Program.TempFolder);
+            SetupOptions.PercorsoCadTemplatePath = Path.Combine(TestEnvironment.Root, "templates");
+            File.Delete(new Preferenze.Preferenze().LocalFilename);
             Install();
 
             string folder = Path.Combine(SetupOptions.PercorsoProgrammaCad, "R2024");
@@ -64,10 +95,13 @@ namespace iQuoteSetup.Tests
                 Assert.Equal($@"{SetupOptions.PercorsoProgrammaCad}\R2024\iQuoteAcad.dll", key.GetValue("LOADER"));
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(acad + @"\Profiles\<<Unnamed Profile>>\Variables"))
                 Assert.Contains(folder.Replace('/', '\\').Split('\\').Last(), key.GetValue("TRUSTEDPATHS").ToString());
+            Assert.Contains(SetupOptions.PercorsoCadTemplatePath, File.ReadAllText(new Preferenze.Preferenze().LocalFilename));
             Assert.NotNull(TestEnvironment.Uninstall(Program.UninstallerCad2024));
             Assert.DoesNotContain(IQuoteCadInstaller.SearchAutoCAD(), a => a.tipo == SoftwareType.AutoCAD);
+            Assert.True(IQuoteCadInstaller.CheckCADInstallazione());
 
             IQuoteCadInstaller.UninstallCad(VersioneCad.R2024, Guid.Parse(Program.UninstallerCad2024));
+            Assert.False(IQuoteCadInstaller.CheckCADInstallazione());
             Assert.Null(Registry.LocalMachine.OpenSubKey(acad + @"\Applications\iQuoteCad"));
             Assert.Null(TestEnvironment.Uninstall(Program.UninstallerCad2024));
             Assert.False(Directory.Exists(folder));
@@ -88,13 +122,28 @@ namespace iQuoteSetup.Tests
             Assert.Contains($"<Assembly>{folder}", File.ReadAllText(manifest));
             Assert.NotNull(TestEnvironment.Uninstall(Program.UninstallerRevit2025));
             Assert.Empty(IQuoteRevitInstaller.SearchRevit());
+            Assert.True(IQuoteRevitInstaller.CheckRevitInstallazione());
 
             IQuoteRevitInstaller.UninstallRevit(VersioneRevit.R2025, Guid.Parse(Program.UninstallerRevit2025));
+            Assert.False(IQuoteRevitInstaller.CheckRevitInstallazione());
             Assert.False(File.Exists(manifest));
             Assert.False(Directory.Exists(folder));
             Assert.Null(TestEnvironment.Uninstall(Program.UninstallerRevit2025));
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Software\Dranedex Consulting\iQuoteRevit\Applications"))
                 Assert.Empty(key.GetSubKeyNames());
+            // Again, with the year's folder already gone.
+            IQuoteRevitInstaller.UninstallRevit(VersioneRevit.R2025, Guid.Parse(Program.UninstallerRevit2025));
+        }
+
+        [Fact]
+        public void AFailedPartIsShownAndGetsNoUninstallEntry()
+        {
+            // Revit 2026, whose package neither the server nor the local folder holds.
+            SetupOptions.RevitApplications = new List<RevitApp> { new RevitApp { Descrizione = "Autodesk Revit 2026", versione = VersioneRevit.R2026 } };
+            SetupOptions.installRevit = true;
+
+            Assert.True(ShowsMessage(Properties.Resources.InstallingRevit, Install));
+            Assert.Null(TestEnvironment.Uninstall(Program.UninstallerRevit2026));
         }
 
         [Fact]
@@ -116,6 +165,14 @@ namespace iQuoteSetup.Tests
             IQuoteLiveUpdateInstaller.UninstallLiveUpdate();
             Assert.False(IQuoteLiveUpdateInstaller.CheckLiveUpdateInstallazione());
             Assert.False(Directory.Exists(folder));
+            Assert.Null(TestEnvironment.Uninstall(Program.UninstallerLiveUpdate));
+
+            // Installed again, its folder then removed by hand: the uninstall still ends.
+            Install();
+            for (int i = 0; i < 100 && !File.Exists(log); i++)
+                Thread.Sleep(100);
+            Directory.Delete(folder, true);
+            IQuoteLiveUpdateInstaller.UninstallLiveUpdate();
             Assert.Null(TestEnvironment.Uninstall(Program.UninstallerLiveUpdate));
         }
 

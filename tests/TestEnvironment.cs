@@ -30,6 +30,7 @@ namespace iQuoteSetup.Tests
             SetupOptions.SelectedPercorsoProgramma = Path.Combine(Root, "programs");
             SetupOptions.SelectedLibraryPath = Path.Combine(Root, "data");
             Preferenze.Preferenze.AppLocalPath = Path.Combine(Root, "local");
+            SetupOptions.PercorsoCadTemplatePath = "";
             SetupOptions.installBackoffice = SetupOptions.installWin = SetupOptions.installCad = false;
             SetupOptions.installRevit = SetupOptions.installLiveupdate = false;
             Directory.CreateDirectory(Program.TempFolder);

@@ -97,10 +97,10 @@ namespace iQuoteSetup.Installers
 
                 try
                 {
-                    // The path is wrapped in quotes below, so a temp folder with spaces still
-                    // works; /Y makes the deploy script apply its changes instead of only
-                    // simulating them.
-                    command = CopiaPercorso + "/iQuoteBackOffice.deploy.cmd /Y";
+                    // The script's path is quoted, and the whole line is quoted again below for
+                    // cmd /c, so a temp folder with spaces still works; /Y makes the deploy script
+                    // apply its changes instead of only simulating them.
+                    command = $@"""{CopiaPercorso}/iQuoteBackOffice.deploy.cmd"" /Y";
                     var startInfo = new ProcessStartInfo("cmd.exe", $@"/c ""{command}""") { WindowStyle = ProcessWindowStyle.Hidden, UseShellExecute = false, Verb = "runas" };
                     startInfo.CreateNoWindow = Program.HideInstallerWindow;
                     var process = new Process() { StartInfo = startInfo };
@@ -454,7 +454,7 @@ namespace iQuoteSetup.Installers
 
         /// <summary>
         /// Expects the service in an iQuoteService folder beside the back-office folder; its exit
-        /// code is not checked, and the folder is deleted regardless.
+        /// code is not checked, and the folder is deleted regardless when it is there.
         /// </summary>
         private static void UninstallService(string percorso)
         {
@@ -471,7 +471,8 @@ namespace iQuoteSetup.Installers
             var process = new Process() { StartInfo = startInfo };
             process.Start();
             process.WaitForExit();
-            Directory.Delete(percorsoService, true);
+            if (Directory.Exists(percorsoService))
+                Directory.Delete(percorsoService, true);
         }
     }
 }

@@ -51,14 +51,16 @@ namespace iQuoteSetup.Installers
                 process.Start();
                 process.WaitForExit();
                 Log.Write($"Process ExitCode: {process.ExitCode}", LogFileLevel.High, "IISController", "InstallIIS");
+                int exitCode = process.ExitCode;
+                process.Dispose();
 
-                // The app-pool change runs only after DISM succeeds with exit code 0; any other
-                // code returns false.
-                if (process.ExitCode == 0)
+                // The app-pool change runs only after DISM succeeds, with exit code 0 or 3010
+                // (success, restart required); any other code returns false.
+                if (exitCode == 0 || exitCode == 3010)
                 {
-                    // appcmd is called without a path, so it must be found through PATH or the
-                    // working folder; its exit code is not checked.
-                    command = "appcmd set apppool /apppool.name:DefaultAppPool /managedRuntimeVersion:v4.0";
+                    // appcmd lives in the IIS folder under system32, which is not on the search
+                    // path; a failing exit code returns false.
+                    command = $@"{system32Path}\inetsrv\appcmd set apppool /apppool.name:DefaultAppPool /managedRuntimeVersion:v4.0";
                     startInfo = new ProcessStartInfo($@"{system32Path}\cmd.exe", "/c " + command);
                     startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     startInfo.UseShellExecute = false;
@@ -69,6 +71,13 @@ namespace iQuoteSetup.Installers
                     process.Start();
                     process.WaitForExit();
                     Log.Write($"Process ExitCode: {process.ExitCode}", LogFileLevel.High, "IISController", "InstallIIS");
+                    exitCode = process.ExitCode;
+                    process.Dispose();
+                    if (exitCode != 0)
+                    {
+                        Log.Write("Ending InstallIIS", LogFileLevel.High, "IISController", "InstallIIS");
+                        return false;
+                    }
                 }
                 else
                 {

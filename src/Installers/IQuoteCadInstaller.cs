@@ -479,8 +479,9 @@ namespace iQuoteSetup.Installers
         }
 
         /// <summary>
-        /// Reports installed only when the registered program root exists and contains
-        /// iQuoteAcad.dll. A missing key, a missing value or a missing file all give false.
+        /// Reports installed only when the registered program root exists and one of its version
+        /// folders contains iQuoteAcad.dll. A missing key, a missing value or a missing file all
+        /// give false.
         /// </summary>
         public static Boolean CheckCADInstallazione()
         {
@@ -493,7 +494,7 @@ namespace iQuoteSetup.Installers
                     var RegIqCadPath = regIqCad.GetValue("Path");
                     if (RegIqCadPath != null)
                     {
-                        if (File.Exists(Path.Combine(RegIqCadPath.ToString(), "iQuoteAcad.dll")))
+                        if (Directory.Exists(RegIqCadPath.ToString()) && Directory.GetFiles(RegIqCadPath.ToString(), "iQuoteAcad.dll", SearchOption.AllDirectories).Any())
                         {
                             Log.Write(string.Format("Ending CheckCADInstallazione"), LogFileLevel.Normal, "iQuoteCadInstaller", "CheckCADInstallazione");
                             return true;
@@ -619,13 +620,19 @@ namespace iQuoteSetup.Installers
 
             Utilities.DeleteUnistallRegistryKey(UninstallerKey);
 
-            Directory.Delete(System.IO.Path.Combine(Path, tipo.ToString()), true);
-
-            // The emptiness check looks at files only, so a parent holding nothing but empty
-            // folders is removed as well.
-            if (Directory.GetFiles(System.IO.Path.GetDirectoryName(Path), "*.*", SearchOption.AllDirectories).Count() == 0)
+            // An empty Path touches no folder, and a version folder that isn't there (an OEM
+            // version installs elsewhere) is skipped.
+            if (Path != "")
             {
-                Directory.Delete(System.IO.Path.GetDirectoryName(Path), true);
+                if (Directory.Exists(System.IO.Path.Combine(Path, tipo.ToString())))
+                    Directory.Delete(System.IO.Path.Combine(Path, tipo.ToString()), true);
+
+                // The emptiness check looks at files only, so a parent holding nothing but empty
+                // folders is removed as well.
+                if (Directory.GetFiles(System.IO.Path.GetDirectoryName(Path), "*.*", SearchOption.AllDirectories).Count() == 0)
+                {
+                    Directory.Delete(System.IO.Path.GetDirectoryName(Path), true);
+                }
             }
 
             Log.Write("Ending UninstallCad", LogFileLevel.High, "IQuoteCadInstaller", "UninstallCad");
@@ -658,8 +665,8 @@ namespace iQuoteSetup.Installers
             File.WriteAllLines(Path.Combine(Program.TempFolder, "Setup", "iQuoteCad", "update.reg"), newLines);
             // The /s switch merges the generated file without a confirmation prompt. WaitForExit
             // makes sure the keys are in place before AddTrustedPaths reads the profiles under the
-            // same subkey.
-            Process process = Process.Start("regedit.exe", "/s " + Path.Combine(Program.TempFolder, "Setup", "iQuoteCad", "update.reg"));
+            // same subkey. The file's path is quoted, since the temp folder may hold spaces.
+            Process process = Process.Start("regedit.exe", $"/s \"{Path.Combine(Program.TempFolder, "Setup", "iQuoteCad", "update.reg")}\"");
             process.WaitForExit();
         }
 

@@ -234,7 +234,16 @@ namespace iQuoteSetup.Installers
             Utilities.DeleteUnistallRegistryKey(Guid.Parse("3724ec50-c4ab-468e-aeb4-ee4f1836108d"));
             Utilities.DeleteShortcutForAllUsers("iQuote LiveUpdate");
 
-            Directory.Delete(path, true);
+            // A helper still running, or a folder already removed by hand, makes the delete
+            // throw; that is logged and the uninstall goes on.
+            try
+            {
+               Directory.Delete(path, true);
+            }
+            catch (Exception ex)
+            {
+               Log.Write($"Exception in UninstallLiveUpdate: {ex.Message}", LogFileLevel.VeryHigh, "IQuoteLiveUpdateInstaller", "UninstallLiveUpdate");
+            }
             if (Directory.GetFiles(Path.GetDirectoryName(path), "*.*", SearchOption.AllDirectories).Where(a=>!a.Contains("Uninstall")).Count() == 0)
             {
                Directory.Delete(Path.GetDirectoryName(path), true);

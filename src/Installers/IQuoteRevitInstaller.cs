@@ -355,8 +355,8 @@ namespace iQuoteSetup.Installers
 
 
       /// <summary>
-      /// Reports installed only when the registered Path exists and iQuoteRevit.dll sits directly
-      /// in it.
+      /// Reports installed only when the registered Path exists and iQuoteRevit.dll sits in one of
+      /// its per-year folders.
       /// </summary>
       public static bool CheckRevitInstallazione()
       {
@@ -369,7 +369,7 @@ namespace iQuoteSetup.Installers
                object path = rkconfig.GetValue("Path");
                if (path != null)
                {
-                  if (File.Exists(Path.Combine(path.ToString(), "iQuoteRevit.dll")))
+                  if (Directory.Exists(path.ToString()) && Directory.GetFiles(path.ToString(), "iQuoteRevit.dll", SearchOption.AllDirectories).Any())
                   {
                      Log.Write("Ending CheckRevitInstallazione", LogFileLevel.Normal, "iQuoteRevitInstaller", "CheckRevitInstallazione");
                      return true;
@@ -460,13 +460,17 @@ namespace iQuoteSetup.Installers
             Utilities.DeleteRegistryKey(Path.Combine("iQuoteRevit", "Applications", subkeytodelete));
          }
          Utilities.DeleteUnistallRegistryKey(UninstallerKey);
-         // If Path was never registered, path is empty and this resolves against the current
-         // directory.
-         Directory.Delete(Path.Combine(path, tipo.ToString()), true);
-
-         if (Directory.GetFiles(Path.GetDirectoryName(path), "*.*", SearchOption.AllDirectories).Count() == 0)
+         // If Path was never registered, path is empty and no folder is touched; a year folder
+         // that is already gone is skipped.
+         if (path != "")
          {
-            Directory.Delete(Path.GetDirectoryName(path), true);
+            if (Directory.Exists(Path.Combine(path, tipo.ToString())))
+               Directory.Delete(Path.Combine(path, tipo.ToString()), true);
+
+            if (Directory.GetFiles(Path.GetDirectoryName(path), "*.*", SearchOption.AllDirectories).Count() == 0)
+            {
+               Directory.Delete(Path.GetDirectoryName(path), true);
+            }
          }
 
          Log.Write("Ending UninstallRevit", LogFileLevel.High, "IQuoteRevitInstaller", "UninstallRevit");

@@ -93,7 +93,7 @@ namespace iQuoteSetup.Installers
                 return true;
             }
 
-            System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
+            using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
             try
             {
                 conn.Open();
@@ -174,7 +174,7 @@ namespace iQuoteSetup.Installers
                 return true;
             }
 
-            System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(IQUOTEDB_CONNECTION);
+            using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(IQUOTEDB_CONNECTION);
             try
             {
                 conn.Open();
@@ -220,7 +220,7 @@ namespace iQuoteSetup.Installers
                 // Stop IIS
                 RunProcess("iisreset /stop", "InstallDB");
 
-                System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
+                using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
                 conn.Open();
 
                 string backupFileLocation = Path.Combine(dbBackupPath, dataBackupFile);
@@ -304,30 +304,36 @@ namespace iQuoteSetup.Installers
                 }
 
                 Log.Write($"Executing Query: {restoreCommand.CommandText}", LogFileLevel.High, "SQLInstaller", "InstallDB");
-                // Not wrapped in a try, so a failed restore goes to the outer catch. In that case
-                // IIS is not restarted and the connection is left open.
-                restoreCommand.ExecuteNonQuery();
-                Log.Write($"Query Finished", LogFileLevel.Normal);
-
-                // Multi-user mode is restored only when single-user mode was actually set.
-                if (restoreNeeded)
+                // A failed restore still goes to the outer catch, but only after the finally
+                // below has put the database back in multi-user mode, closed the connection and
+                // restarted IIS.
+                try
                 {
-                    try
-                    {
-                        Log.Write($"Executing Query: {multiUserCommand.CommandText}", LogFileLevel.High, "SQLInstaller", "InstallDB");
-                        multiUserCommand.ExecuteNonQuery();
-                        Log.Write($"Query Finished", LogFileLevel.Normal);
-                    }
-                    catch (Exception e)
-                    {
-                        Log.Write($"Exception in InstallDB: {e.Message}", LogFileLevel.High, "SQLInstaller", "InstallDB");
-                    }
+                    restoreCommand.ExecuteNonQuery();
+                    Log.Write($"Query Finished", LogFileLevel.Normal);
                 }
+                finally
+                {
+                    // Multi-user mode is restored only when single-user mode was actually set.
+                    if (restoreNeeded)
+                    {
+                        try
+                        {
+                            Log.Write($"Executing Query: {multiUserCommand.CommandText}", LogFileLevel.High, "SQLInstaller", "InstallDB");
+                            multiUserCommand.ExecuteNonQuery();
+                            Log.Write($"Query Finished", LogFileLevel.Normal);
+                        }
+                        catch (Exception e)
+                        {
+                            Log.Write($"Exception in InstallDB: {e.Message}", LogFileLevel.High, "SQLInstaller", "InstallDB");
+                        }
+                    }
 
-                conn.Close();
+                    conn.Close();
 
-                // Start IIS
-                RunProcess("iisreset /start", "InstallDB");
+                    // Start IIS
+                    RunProcess("iisreset /start", "InstallDB");
+                }
 
                 if (!CheckDBInstance())
                 {
@@ -346,9 +352,9 @@ namespace iQuoteSetup.Installers
         }
 
         /// <summary>
-        /// Creates a Windows login for the DefaultAppPool identity and adds it to sysadmin, but
-        /// only if no server principal with that name exists yet, so a repeated run does not try to
-        /// create a duplicate login.
+        /// Creates a Windows login for the DefaultAppPool identity, with a user in the iQuote
+        /// database that owns it (db_owner, not a server role), but only if no server principal
+        /// with that name exists yet, so a repeated run does not try to create a duplicate login.
         /// </summary>
         public static bool AddAppPoolUser()
         {
@@ -363,7 +369,7 @@ namespace iQuoteSetup.Installers
             try
             {
                 string checkQuery = "select count(*) cnt from sys.server_principals Where name = 'IIS APPPOOL\\DefaultAppPool'";
-                System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
+                using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
                 conn.Open();
 
                 System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(checkQuery, conn);
@@ -386,7 +392,7 @@ namespace iQuoteSetup.Installers
 
                 if (!loginFound)
                 {
-                    string query = "create login[IIS APPPOOL\\DefaultAppPool] from Windows; exec sp_addsrvrolemember N'IIS APPPOOL\\DefaultAppPool', sysadmin";
+                    string query = "create login[IIS APPPOOL\\DefaultAppPool] from Windows; use iQuote; create user [IIS APPPOOL\\DefaultAppPool] for login [IIS APPPOOL\\DefaultAppPool]; exec sp_addrolemember N'db_owner', N'IIS APPPOOL\\DefaultAppPool'";
 
                     // The command object is reused after Dispose only to change its text and run
                     // it again.
@@ -431,7 +437,7 @@ namespace iQuoteSetup.Installers
                 List<PreferenzeUtente> listaDaAggiungere = new List<PreferenzeUtente>();
                 List<PreferenzeUtente> listaDaAggiornare = new List<PreferenzeUtente>();
 
-                System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(IQUOTEDB_CONNECTION);
+                using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(IQUOTEDB_CONNECTION);
                 conn.Open();
                 System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("select * from PreferenzeUtente where Utente_Id is null", conn);
                 System.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader();
