@@ -119,8 +119,8 @@ namespace iQuoteSetup.Enums
     }
 
     /// <summary>
-    /// Numbering starts at 1, so 0 is not a valid server type. SalvaPreferenzeUtente stores the
-    /// name via ToString, not the number.
+    /// Numbering starts at 1, so 0 is not a valid server type. SetupOptions.TipoServer holds the
+    /// number, and SalvaPreferenzeUtente stores that number as text.
     /// </summary>
     public enum TipoServer
     {

@@ -117,8 +117,8 @@ namespace iQuoteSetup.Installers
 
                 try
                 {
-                    // The all-users shortcut is made only when TipoServer is 2.
-                    if (SetupOptions.TipoServer == 2)
+                    // The all-users shortcut is made only for the Server type.
+                    if (SetupOptions.TipoServer == (int)TipoServer.Server)
                         Utilities.CreateShortcutForAllUsers("iQuote Management Server", SetupOptions.SitoAmministrazione, Path.Combine(SetupOptions.PercorsoProgrammaBackoffice, "iQuoteWebClientIcona.ico"), "", "");
                 }
                 catch (Exception ex)
@@ -428,7 +428,7 @@ namespace iQuoteSetup.Installers
             {
                 Utilities.DeleteRegistryKey("iQuoteBackOffice");
 
-                Utilities.DeleteUnistallRegistryKey(Guid.Parse("c00d67e1-2b13-4581-a90d-136715ef236a"));
+                Utilities.DeleteUnistallRegistryKey(Guid.Parse(Program.UninstallerBackoffice));
                 Utilities.DeleteShortcutForAllUsers("iQuote Management Server");
                 // The web folder is deleted before UninstallService runs; UninstallService builds
                 // the service path from the parent of this folder, not from its contents.

@@ -78,11 +78,11 @@ namespace iQuoteSetup.Installers
                                 Verb = "runas"
                             };
 
-                            // Enum values 34 to 38, 40 to 44, 46 to 50 and 52 to 56 each use their
+                            // The OEM 2024, 2025, 2026 and 2027 versions (EN to ES) each use their
                             // own setup.xml rewrite, product subfolder and argument set. Any other
                             // OEM value falls back to the older command-line switches with
                             // INSTALLDIR.
-                            if ((Int32)App.versione >= 34 && (Int32)App.versione <= 38)
+                            if (App.versione >= VersioneCad.OEM2024EN && App.versione <= VersioneCad.OEM2024ES)
                             {
                                 String setupFile = Path.Combine(Path.GetDirectoryName(Setup), "setup.xml");
 
@@ -109,7 +109,7 @@ namespace iQuoteSetup.Installers
                                 else if (App.tipo == SoftwareType.AutoCAD_OEM_ES)
                                     startInfo.Arguments = "--silent --pf 573 --sn 92756596";
                             }
-                            else if ((Int32)App.versione >= 40 && (Int32)App.versione <= 44)
+                            else if (App.versione >= VersioneCad.OEM2025EN && App.versione <= VersioneCad.OEM2025ES)
                             {
                                 String setupFile = Path.Combine(Path.GetDirectoryName(Setup), "setup.xml");
 
@@ -130,7 +130,7 @@ namespace iQuoteSetup.Installers
                                 else if (App.tipo == SoftwareType.AutoCAD_OEM_ES)
                                     startInfo.Arguments = "--silent --pf 574 --sn 81083709";
                             }
-                            else if ((Int32)App.versione >= 46 && (Int32)App.versione <= 50)
+                            else if (App.versione >= VersioneCad.OEM2026EN && App.versione <= VersioneCad.OEM2026ES)
                             {
                                 String setupFile = Path.Combine(Path.GetDirectoryName(Setup), "setup.xml");
 
@@ -151,7 +151,7 @@ namespace iQuoteSetup.Installers
                                 else if (App.tipo == SoftwareType.AutoCAD_OEM_ES)
                                     startInfo.Arguments = "--silent --pf 575 --sn 31610118";
                             }
-                            else if ((Int32)App.versione >= 52 && (Int32)App.versione <= 56)
+                            else if (App.versione >= VersioneCad.OEM2027EN && App.versione <= VersioneCad.OEM2027ES)
                             {
                                 String setupFile = Path.Combine(Path.GetDirectoryName(Setup), "setup.xml");
 

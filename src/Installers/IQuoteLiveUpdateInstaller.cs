@@ -230,8 +230,7 @@ namespace iQuoteSetup.Installers
          if (path != "")
          {
             Utilities.DeleteRegistryKey("iQuoteLiveUpdate");
-            // This fixed GUID must match the uninstall entry the helper was registered under.
-            Utilities.DeleteUnistallRegistryKey(Guid.Parse("3724ec50-c4ab-468e-aeb4-ee4f1836108d"));
+            Utilities.DeleteUnistallRegistryKey(Guid.Parse(Program.UninstallerLiveUpdate));
             Utilities.DeleteShortcutForAllUsers("iQuote LiveUpdate");
 
             // A helper still running, or a folder already removed by hand, makes the delete

@@ -73,7 +73,7 @@ namespace iQuoteSetup.UserControls
                 if (returnCode != ReturnCode.Ok)
                     MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
-                    Utilities.CreateUninstaller(Guid.Parse("c00d67e1-2b13-4581-a90d-136715ef236a"),"iQuote Management Server","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallBackoffice"));
+                    Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerBackoffice),"iQuote Management Server","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallBackoffice"));
 
                 MainPB.Increment(1);
                 Application.DoEvents();
@@ -91,7 +91,7 @@ namespace iQuoteSetup.UserControls
                 if (returnCode != ReturnCode.Ok)
                     MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
-                    Utilities.CreateUninstaller(Guid.Parse("9da6b5bf-0bb5-4238-95d5-456741113fdc"),"iQuoteWin","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallWin"));
+                    Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerClient),"iQuoteWin","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallWin"));
 
                 MainPB.Increment(1);
                 Application.DoEvents();
@@ -118,99 +118,99 @@ namespace iQuoteSetup.UserControls
                         switch (cad.versione)
                         {
                             case VersioneCad.R2024:
-                                Utilities.CreateUninstaller(Guid.Parse("7730d739-11cf-4c6b-830f-dc52ddb4ba0c"),"iQuote Cad 2024","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2024"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCad2024),"iQuote Cad 2024","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2024"));
                                 break;
 
                             case VersioneCad.R2025:
-                                Utilities.CreateUninstaller(Guid.Parse("8cd6fc61-e4ce-4f9b-9ec9-da8e742a9398"),"iQuote Cad 2025","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2025"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCad2025),"iQuote Cad 2025","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2025"));
                                 break;
 
                             case VersioneCad.R2026:
-                                Utilities.CreateUninstaller(Guid.Parse("0b0a7657-5419-40ec-beb1-4557e2487667"),"iQuote Cad 2026","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2026"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCad2026),"iQuote Cad 2026","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2026"));
                                 break;
 
                             case VersioneCad.R2027:
-                                Utilities.CreateUninstaller(Guid.Parse("08b3a8f3-74e1-4ae6-bdab-7de13d40a90d"),"iQuote Cad 2027","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2027"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCad2027),"iQuote Cad 2027","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCad2027"));
                                 break;
 
                             case VersioneCad.OEM2024EN:
-                                Utilities.CreateUninstaller(Guid.Parse("a6fed246-0df8-4c1d-829b-064db137f4fd"),"iQuote Cad OEM 2024 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024EN"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMEN2024),"iQuote Cad OEM 2024 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024EN"));
                                 break;
 
                             case VersioneCad.OEM2024IT:
-                                Utilities.CreateUninstaller(Guid.Parse("8bf51611-5d58-4386-bb71-485869a18897"),"iQuote Cad OEM 2024 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024IT"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMIT2024),"iQuote Cad OEM 2024 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024IT"));
                                 break;
 
                             case VersioneCad.OEM2024DE:
-                                Utilities.CreateUninstaller(Guid.Parse("287f3ad5-bca2-46eb-b3bf-eda15ac8cae4"),"iQuote Cad OEM 2024 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024DE"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMDE2024),"iQuote Cad OEM 2024 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024DE"));
                                 break;
 
                             case VersioneCad.OEM2024FR:
-                                Utilities.CreateUninstaller(Guid.Parse("377c6f51-8705-4267-b577-7437ec887a45"),"iQuote Cad OEM 2024 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024FR"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMFR2024),"iQuote Cad OEM 2024 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024FR"));
                                 break;
 
                             case VersioneCad.OEM2024ES:
-                                Utilities.CreateUninstaller(Guid.Parse("c14cba32-df4e-4f63-b0d9-33f100a6f57e"),"iQuote Cad OEM 2024 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024ES"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMES2024),"iQuote Cad OEM 2024 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2024ES"));
                                 break;
 
                             case VersioneCad.OEM2025EN:
-                                Utilities.CreateUninstaller(Guid.Parse("b5ec2e6c-ac01-4661-9471-4dcaa7bf9db6"),"iQuote Cad OEM 2025 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025EN"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMEN2025),"iQuote Cad OEM 2025 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025EN"));
                                 break;
 
                             case VersioneCad.OEM2025IT:
-                                Utilities.CreateUninstaller(Guid.Parse("b5f43028-0262-4ae8-aa20-1f4317201482"),"iQuote Cad OEM 2025 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025IT"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMIT2025),"iQuote Cad OEM 2025 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025IT"));
                                 break;
 
                             case VersioneCad.OEM2025DE:
-                                Utilities.CreateUninstaller(Guid.Parse("2f53b08f-8dcd-435e-b649-5d13f603b9c4"),"iQuote Cad OEM 2025 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025DE"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMDE2025),"iQuote Cad OEM 2025 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025DE"));
                                 break;
 
                             case VersioneCad.OEM2025FR:
-                                Utilities.CreateUninstaller(Guid.Parse("031de7ff-98a2-44c3-92c4-6da4b1b3e868"),"iQuote Cad OEM 2025 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025FR"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMFR2025),"iQuote Cad OEM 2025 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025FR"));
                                 break;
 
                             case VersioneCad.OEM2025ES:
-                                Utilities.CreateUninstaller(Guid.Parse("52c9d80c-2a1c-42ee-bc2b-242f37a3e1f8"),"iQuote Cad OEM 2025 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025ES"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMES2025),"iQuote Cad OEM 2025 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2025ES"));
                                 break;
 
                             case VersioneCad.OEM2026EN:
-                                Utilities.CreateUninstaller(Guid.Parse("471075ff-4a5a-401c-b868-eff6a60bcbcb"),"iQuote Cad OEM 2026 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026EN"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMEN2026),"iQuote Cad OEM 2026 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026EN"));
                                 break;
 
                             case VersioneCad.OEM2026IT:
-                                Utilities.CreateUninstaller(Guid.Parse("8c09551f-fb36-4442-a1e7-fa9a94901901"),"iQuote Cad OEM 2026 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026IT"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMIT2026),"iQuote Cad OEM 2026 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026IT"));
                                 break;
 
                             case VersioneCad.OEM2026DE:
-                                Utilities.CreateUninstaller(Guid.Parse("5751d119-1378-44f3-bcc6-0120fed56aba"),"iQuote Cad OEM 2026 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026DE"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMDE2026),"iQuote Cad OEM 2026 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026DE"));
                                 break;
 
                             case VersioneCad.OEM2026FR:
-                                Utilities.CreateUninstaller(Guid.Parse("727059b2-0c39-4bf9-bea2-78fd019d4c02"),"iQuote Cad OEM 2026 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026FR"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMFR2026),"iQuote Cad OEM 2026 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026FR"));
                                 break;
 
                             case VersioneCad.OEM2026ES:
-                                Utilities.CreateUninstaller(Guid.Parse("2d49a202-67a9-4782-9762-47fd8a3e3ca6"),"iQuote Cad OEM 2026 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026ES"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMES2026),"iQuote Cad OEM 2026 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2026ES"));
                                 break;
 
                             case VersioneCad.OEM2027EN:
-                                Utilities.CreateUninstaller(Guid.Parse("a65a57b5-a9b3-42e4-8a29-70a19eca5d74"),"iQuote Cad OEM 2027 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027EN"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMEN2027),"iQuote Cad OEM 2027 English","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027EN"));
                                 break;
 
                             case VersioneCad.OEM2027IT:
-                                Utilities.CreateUninstaller(Guid.Parse("80480d2a-8fe3-4541-b26c-a540e87252db"),"iQuote Cad OEM 2027 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027IT"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMIT2027),"iQuote Cad OEM 2027 Italiano","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027IT"));
                                 break;
 
                             case VersioneCad.OEM2027DE:
-                                Utilities.CreateUninstaller(Guid.Parse("159074ee-50b1-478a-bee6-40a3213a8bcb"),"iQuote Cad OEM 2027 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027DE"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMDE2027),"iQuote Cad OEM 2027 Deutsch","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027DE"));
                                 break;
 
                             case VersioneCad.OEM2027FR:
-                                Utilities.CreateUninstaller(Guid.Parse("d5392534-4a21-4b85-96bb-9af35a415bec"),"iQuote Cad OEM 2027 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027FR"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMFR2027),"iQuote Cad OEM 2027 Français","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027FR"));
                                 break;
 
                             case VersioneCad.OEM2027ES:
-                                Utilities.CreateUninstaller(Guid.Parse("ccb1781f-d801-4570-bd4d-c83443991702"),"iQuote Cad OEM 2027 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027ES"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerCadOEMES2027),"iQuote Cad OEM 2027 Español","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallCadOEM2027ES"));
                                 break;
                         }
 
@@ -242,31 +242,31 @@ namespace iQuoteSetup.UserControls
                         switch (revit.versione)
                         {
                             case VersioneRevit.R2021:
-                                Utilities.CreateUninstaller(Guid.Parse("a4d45eb9-995d-436c-914f-16cf9b137ffb"),"iQuote Revit 2021","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2021"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerRevit2021),"iQuote Revit 2021","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2021"));
                                 break;
 
                             case VersioneRevit.R2022:
-                                Utilities.CreateUninstaller(Guid.Parse("f2ef5e08-87c2-42b6-a6e9-a66e9f2ca456"),"iQuote Revit 2022","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2022"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerRevit2022),"iQuote Revit 2022","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2022"));
                                 break;
 
                             case VersioneRevit.R2023:
-                                Utilities.CreateUninstaller(Guid.Parse("ef7ecff5-1c40-42fb-a2fe-a5c6dd786808"),"iQuote Revit 2023","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2023"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerRevit2023),"iQuote Revit 2023","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2023"));
                                 break;
 
                             case VersioneRevit.R2024:
-                                Utilities.CreateUninstaller(Guid.Parse("afd70192-2aff-4a11-9a8a-1477044893b9"),"iQuote Revit 2024","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2024"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerRevit2024),"iQuote Revit 2024","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2024"));
                                 break;
 
                             case VersioneRevit.R2025:
-                                Utilities.CreateUninstaller(Guid.Parse("d33a1720-6ce4-4e68-944b-af0a0d626c04"),"iQuote Revit 2025","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2025"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerRevit2025),"iQuote Revit 2025","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2025"));
                                 break;
 
                             case VersioneRevit.R2026:
-                                Utilities.CreateUninstaller(Guid.Parse("497ceba0-fdd5-4528-b190-433dae39a217"),"iQuote Revit 2026","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2026"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerRevit2026),"iQuote Revit 2026","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2026"));
                                 break;
 
                             case VersioneRevit.R2027:
-                                Utilities.CreateUninstaller(Guid.Parse("1b375110-706a-4261-b923-4e5839b75930"),"iQuote Revit 2027","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2027"));
+                                Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerRevit2027),"iQuote Revit 2027","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallRevit2027"));
                                 break;
                         }
 
@@ -289,7 +289,7 @@ namespace iQuoteSetup.UserControls
                 if (returnCode != ReturnCode.Ok)
                     MessageBox.Show(returnCode.ToString(), MainLB.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
-                    Utilities.CreateUninstaller(Guid.Parse("3724ec50-c4ab-468e-aeb4-ee4f1836108d"),"iQuote Live Update","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallLiveUpdate"));
+                    Utilities.CreateUninstaller(Guid.Parse(Program.UninstallerLiveUpdate),"iQuote Live Update","","",Path.Combine(SetupOptions.PercorsoProgrammaRoot, "iQuote", "Uninstall.exe /UninstallLiveUpdate"));
 
                 MainPB.Increment(1);
                 Application.DoEvents();

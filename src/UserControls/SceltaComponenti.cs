@@ -34,7 +34,7 @@ namespace iQuoteSetup.UserControls
             // Defaults first; the registry values below override them when present.
             SetupOptions.SelectedPercorsoProgramma = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
             SetupOptions.SelectedLibraryPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            SetupOptions.TipoServer = 2;
+            SetupOptions.TipoServer = (int)TipoServer.Server;
             SetupOptions.SitoAmministrazione = "http://localhost/iQuote/Account/Login.aspx";
             try
             {
