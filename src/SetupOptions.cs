@@ -152,30 +152,30 @@ namespace iQuoteSetup
             Log.Write("Starting NextStep", LogFileLevel.Normal, "SetupOptions", "NextStep");
             // Default when no case matches, so the wizard always ends on the final page rather
             // than on an empty name.
-            string _tmp = "FineUsrControl";
+            string next = "FineUsrControl";
             if (!current.Equals(""))
             {
                 switch (current)
                 {
                     case "BenvenutoUsrControl":
-                        _tmp = "EULAUsrControl";
+                        next = "EULAUsrControl";
                         break;
 
                     case "EULAUsrControl":
-                        _tmp = "SelezioneTipoInstallazioneUsrControl";
+                        next = "SelezioneTipoInstallazioneUsrControl";
                         break;
 
                     case "SelezioneTipoInstallazioneUsrControl":
-                        _tmp = "InstallationProgressUsrControl";
+                        next = "InstallationProgressUsrControl";
                         break;
 
                     case "InstallationProgressUsrControl":
-                        _tmp = "FineUsrControl";
+                        next = "FineUsrControl";
                         break;
                 }
             }
             Log.Write("Ending NextStep", LogFileLevel.Normal, "SetupOptions", "NextStep");
-            return _tmp;
+            return next;
         }
 
         /// <summary>
@@ -185,26 +185,26 @@ namespace iQuoteSetup
         public static string PreviousStep(string current)
         {
             Log.Write("Starting PreviousStep", LogFileLevel.Normal, "SetupOptions", "PreviousStep");
-            string _tmp = "BenvenutoUsrControl";
+            string previous = "BenvenutoUsrControl";
             if (!current.Equals(""))
             {
                 switch (current)
                 {
                     case "EULAUsrControl":
-                        _tmp = "BenvenutoUsrControl";
+                        previous = "BenvenutoUsrControl";
                         break;
 
                     case "SelezioneTipoInstallazioneUsrControl":
-                        _tmp = "EULAUsrControl";
+                        previous = "EULAUsrControl";
                         break;
 
                     case "InstallationProgressUsrControl":
-                        _tmp = "SelezioneTipoInstallazioneUsrControl";
+                        previous = "SelezioneTipoInstallazioneUsrControl";
                         break;
                 }
             }
             Log.Write("Ending PreviousStep", LogFileLevel.Normal, "SetupOptions", "PreviousStep");
-            return _tmp;
+            return previous;
         }
 
         /// <summary>

@@ -162,12 +162,12 @@ namespace iQuoteSetup
                 {
                     if (SetupOptions.installCad == true)
                     {
-                        List<iQuoteSetup.Models.CadApp> selCAd = new List<iQuoteSetup.Models.CadApp>();
+                        List<iQuoteSetup.Models.CadApp> selCad = new List<iQuoteSetup.Models.CadApp>();
                         foreach (iQuoteSetup.Models.CadApp cad in SetupOptions.CadApplications)
                         {
                             if (!cad.versione.ToString().StartsWith("R"))
                             {
-                                foreach (Models.CadApp altroCad in selCAd)
+                                foreach (Models.CadApp altroCad in selCad)
                                 {
                                     // Two apps whose version text matches once the last two
                                     // characters are dropped count as a conflict. For example,
@@ -181,7 +181,7 @@ namespace iQuoteSetup
                                         throw new Exception();
                                     }
                                 }
-                                selCAd.Add(cad);
+                                selCad.Add(cad);
                             }
                         }
                     }

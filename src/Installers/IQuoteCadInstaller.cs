@@ -35,7 +35,7 @@ namespace iQuoteSetup.Installers
                     // Each application advances the bar by an equal integer share of slot. With
                     // slot 100 and three applications that is 33 each, so the bar ends 1 short.
                     // With no applications nothing is divided by zero and the share is 0.
-                    Int32 i = SetupOptions.CadApplications.Count() > 0 ? slot / SetupOptions.CadApplications.Count() : 0;
+                    Int32 increment = SetupOptions.CadApplications.Count() > 0 ? slot / SetupOptions.CadApplications.Count() : 0;
 
                     foreach (CadApp App in SetupOptions.CadApplications)
                     {
@@ -52,9 +52,9 @@ namespace iQuoteSetup.Installers
                             // is x86. The update package name comes from the full one by swapping
                             // _Full for _Update.
                             String fileFull = App.GetIQZname("x64");
-                            String fileVag = fileFull.Replace("_Full", "_Update");
+                            String fileUpdate = fileFull.Replace("_Full", "_Update");
 
-                            PrepareForm prepareForm = new PrepareForm(new List<String> { fileFull, fileVag }, true);
+                            PrepareForm prepareForm = new PrepareForm(new List<String> { fileFull, fileUpdate }, true);
                             prepareForm.StartPosition = FormStartPosition.CenterParent;
                             prepareForm.ShowDialog();
 
@@ -65,7 +65,7 @@ namespace iQuoteSetup.Installers
                             // processed earlier stay installed and registered.
                             if (returnCode != ReturnCode.Ok)
                             {
-                                Log.Write(String.Format("GetNecessaryData of {0} and {1} Error: Return Code {2}", fileFull, fileVag, returnCode), LogFileLevel.VeryHigh, "Program", "Main");
+                                Log.Write(String.Format("GetNecessaryData of {0} and {1} Error: Return Code {2}", fileFull, fileUpdate, returnCode), LogFileLevel.VeryHigh, "Program", "Main");
                                 Application.DoEvents();
 
                                 return false;
@@ -325,7 +325,7 @@ namespace iQuoteSetup.Installers
 
                         // The bar advances only after an application finished without returning
                         // early.
-                        pb.Increment(i);
+                        pb.Increment(increment);
                         Application.DoEvents();
                     }
                 }
@@ -417,7 +417,7 @@ namespace iQuoteSetup.Installers
                 {
                     // Maps each release key to the version enum and the product-code prefix that a
                     // subkey must start with to count.
-                    var dic = new Dictionary<string, (VersioneCad Item1, string Item2)>
+                    var dic = new Dictionary<string, (VersioneCad, string)>
                     {
                         { "R24.3", (VersioneCad.R2024, "ACAD-71") },
                         { "R25.0", (VersioneCad.R2025, "ACAD-81") },
@@ -557,8 +557,8 @@ namespace iQuoteSetup.Installers
         public static void UninstallCad(VersioneCad tipo, Guid UninstallerKey)
         {
             Log.Write("Starting UninstallCad", LogFileLevel.High, "IQuoteCadInstaller", "UninstallCad");
-            // Path stays empty when the vendor key or its Path value is absent.
-            String Path = "";
+            // percorso stays empty when the vendor key or its Path value is absent.
+            String percorso = "";
             List<String> Descrizione = new List<String>();
 
             List<String> elencoPercorsi = LookForRegistryKey(tipo, ref Descrizione);
@@ -570,7 +570,7 @@ namespace iQuoteSetup.Installers
                     var RegIqCadPath = regIqCad.GetValue("Path");
                     if (RegIqCadPath != null)
                     {
-                        Path = RegIqCadPath.ToString();
+                        percorso = RegIqCadPath.ToString();
                     }
                 }
             }
@@ -615,23 +615,23 @@ namespace iQuoteSetup.Installers
 
             foreach (String subKeyProfiles in Descrizione)
             {
-                Utilities.DeleteRegistryKey(System.IO.Path.Combine("iQuoteCad", "Applications", subKeyProfiles));
+                Utilities.DeleteRegistryKey(Path.Combine("iQuoteCad", "Applications", subKeyProfiles));
             }
 
             Utilities.DeleteUnistallRegistryKey(UninstallerKey);
 
-            // An empty Path touches no folder, and a version folder that isn't there (an OEM
+            // An empty percorso touches no folder, and a version folder that isn't there (an OEM
             // version installs elsewhere) is skipped.
-            if (Path != "")
+            if (percorso != "")
             {
-                if (Directory.Exists(System.IO.Path.Combine(Path, tipo.ToString())))
-                    Directory.Delete(System.IO.Path.Combine(Path, tipo.ToString()), true);
+                if (Directory.Exists(Path.Combine(percorso, tipo.ToString())))
+                    Directory.Delete(Path.Combine(percorso, tipo.ToString()), true);
 
                 // The emptiness check looks at files only, so a parent holding nothing but empty
                 // folders is removed as well.
-                if (Directory.GetFiles(System.IO.Path.GetDirectoryName(Path), "*.*", SearchOption.AllDirectories).Count() == 0)
+                if (Directory.GetFiles(Path.GetDirectoryName(percorso), "*.*", SearchOption.AllDirectories).Count() == 0)
                 {
-                    Directory.Delete(System.IO.Path.GetDirectoryName(Path), true);
+                    Directory.Delete(Path.GetDirectoryName(percorso), true);
                 }
             }
 

@@ -27,12 +27,12 @@ namespace iQuoteSetup.Installers
       private static string GetRevitAddinFolder( VersioneRevit versione)
       {
          string CurrentAddinFolder = null;
-         Environment.SpecialFolder ssc = Environment.SpecialFolder.ApplicationData;
+         Environment.SpecialFolder addinRoot = Environment.SpecialFolder.ApplicationData;
          if (versione >= VersioneRevit.R2024 && versione <= VersioneRevit.R2026)
          {
-            ssc = Environment.SpecialFolder.CommonApplicationData;
+            addinRoot = Environment.SpecialFolder.CommonApplicationData;
          }
-         string RevitAddinFolder = Environment.GetFolderPath(ssc);
+         string RevitAddinFolder = Environment.GetFolderPath(addinRoot);
          switch (versione)
          {
             case VersioneRevit.R2024:
@@ -98,17 +98,17 @@ namespace iQuoteSetup.Installers
                   // The package name is always requested for x64, even when arch was set to x86
                   // above, so the folder copied below can name an architecture the package was not
                   // built for.
-                  string Ziz = app.GetIQZname("x64");
+                  string iqzFile = app.GetIQZname("x64");
                   // The modal form unpacks the package into Program.TempFolder. The copy below
                   // reads from there, so it must finish before CopyFolder runs.
-                  PrepareForm pf = new PrepareForm(new List<string>() { Ziz },true);
+                  PrepareForm pf = new PrepareForm(new List<string>() { iqzFile },true);
                   pf.StartPosition = FormStartPosition.CenterParent;
                   pf.ShowDialog();
                   ReturnCode code = pf.ReturnCode;
                   pf.Dispose();
                   if (code != ReturnCode.Ok)
                   {
-                     Log.Write($"GetNecessaryData of {Ziz} Error: Return Code {code}", LogFileLevel.VeryHigh, "Program", "Main");
+                     Log.Write($"GetNecessaryData of {iqzFile} Error: Return Code {code}", LogFileLevel.VeryHigh, "Program", "Main");
 
                      Application.DoEvents();
                      return false;
@@ -218,7 +218,7 @@ namespace iQuoteSetup.Installers
             {
                return lst;
             }
-            Microsoft.Win32.RegistryKey revitKey2 = null;
+            Microsoft.Win32.RegistryKey yearKey = null;
             foreach (string key in subkeynames)
             {
                try
@@ -226,21 +226,21 @@ namespace iQuoteSetup.Installers
                   switch (key)
                   {
                      case "2024":
-                        revitKey2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
-                        if (revitKey2 == null) { continue; }
+                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        if (yearKey == null) { continue; }
                         break;
 
                      case "2025":
-                        revitKey2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
-                        if (revitKey2 == null) { continue; }
+                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        if (yearKey == null) { continue; }
                         break;
                      case "2026":
-                        revitKey2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
-                        if (revitKey2 == null) { continue; }
+                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        if (yearKey == null) { continue; }
                         break;
                      case "2027":
-                        revitKey2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
-                        if (revitKey2 == null) { continue; }
+                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        if (yearKey == null) { continue; }
                         break;
                      default:
                         continue;
@@ -252,12 +252,12 @@ namespace iQuoteSetup.Installers
                   // Only product subkeys whose names contain a colon are considered. Below, a name
                   // qualifies only when it splits into exactly two parts and the first part is the
                   // fixed product code.
-                  string[] subkeynames2 = revitKey2.GetSubKeyNames().Where(a => a.Contains(":")).ToArray();
-                  foreach (string key2 in subkeynames2)
+                  string[] productKeyNames = yearKey.GetSubKeyNames().Where(a => a.Contains(":")).ToArray();
+                  foreach (string productKeyName in productKeyNames)
                   {
-                     Microsoft.Win32.RegistryKey key2Key = revitKey2.OpenSubKey(key2);
+                     Microsoft.Win32.RegistryKey productKey = yearKey.OpenSubKey(productKeyName);
                      // Registry names ignore case; some registries hand them back lower-cased.
-                     string[] splitted = key2.ToUpper().Split(':');
+                     string[] splitted = productKeyName.ToUpper().Split(':');
 
                      switch (key) {
 
@@ -266,9 +266,9 @@ namespace iQuoteSetup.Installers
                            {
                               RevitApp app = new RevitApp()
                               {
-                                 Descrizione = key2Key.GetValue("ProductName").ToString(),
-                                 Folder = key2Key.GetValue("InstallationLocation").ToString(),
-                                 SubKey = key2Key.Name,
+                                 Descrizione = productKey.GetValue("ProductName").ToString(),
+                                 Folder = productKey.GetValue("InstallationLocation").ToString(),
+                                 SubKey = productKey.Name,
                                  versione = VersioneRevit.R2024,
                                  tipo = SoftwareType.REVIT
                               };
@@ -285,9 +285,9 @@ namespace iQuoteSetup.Installers
                            {
                               RevitApp app = new RevitApp()
                               {
-                                 Descrizione = key2Key.GetValue("ProductName").ToString(),
-                                 Folder = key2Key.GetValue("InstallationLocation").ToString(),
-                                 SubKey = key2Key.Name,
+                                 Descrizione = productKey.GetValue("ProductName").ToString(),
+                                 Folder = productKey.GetValue("InstallationLocation").ToString(),
+                                 SubKey = productKey.Name,
                                  versione = VersioneRevit.R2025,
                                  tipo = SoftwareType.REVIT
                               };
@@ -302,9 +302,9 @@ namespace iQuoteSetup.Installers
                            {
                               RevitApp app = new RevitApp()
                               {
-                                 Descrizione = key2Key.GetValue("ProductName").ToString(),
-                                 Folder = key2Key.GetValue("InstallationLocation").ToString(),
-                                 SubKey = key2Key.Name,
+                                 Descrizione = productKey.GetValue("ProductName").ToString(),
+                                 Folder = productKey.GetValue("InstallationLocation").ToString(),
+                                 SubKey = productKey.Name,
                                  versione = VersioneRevit.R2026,
                                  tipo = SoftwareType.REVIT
                               };
@@ -319,9 +319,9 @@ namespace iQuoteSetup.Installers
                            {
                               RevitApp app = new RevitApp()
                               {
-                                 Descrizione = key2Key.GetValue("ProductName").ToString(),
-                                 Folder = key2Key.GetValue("InstallationLocation").ToString(),
-                                 SubKey = key2Key.Name,
+                                 Descrizione = productKey.GetValue("ProductName").ToString(),
+                                 Folder = productKey.GetValue("InstallationLocation").ToString(),
+                                 SubKey = productKey.Name,
                                  versione = VersioneRevit.R2027,
                                  tipo = SoftwareType.REVIT
                               };
@@ -386,12 +386,12 @@ namespace iQuoteSetup.Installers
 
       /// <summary>
       /// Collects the Chiave values of registered applications whose Type parses to the given
-      /// version, and adds their key names to Descr. An unparsable Type leaves tipoTra at the
-      /// enum default and is compared as that value.
+      /// version, and adds their key names to Descr. An unparsable Type leaves tipoRegistrato at
+      /// the enum default and is compared as that value.
       /// </summary>
       private static List<string> LookForRegistryKey(VersioneRevit tipo, ref List<string> Descr)
       {
-         List<string> rkto = new List<string>();
+         List<string> chiavi = new List<string>();
          using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit\\Applications"))
          {
             if (rk != null)
@@ -405,11 +405,11 @@ namespace iQuoteSetup.Installers
                      {
                         if (rks != null)
                         {
-                           Enum.TryParse(rks.GetValue("Type").ToString(), out VersioneRevit tipoTra);
-                           if (tipoTra == tipo)
+                           Enum.TryParse(rks.GetValue("Type").ToString(), out VersioneRevit tipoRegistrato);
+                           if (tipoRegistrato == tipo)
                            {
                               Descr.Add(rks.Name.Split('\\').Last());
-                              rkto.Add(rks.GetValue("Chiave").ToString());
+                              chiavi.Add(rks.GetValue("Chiave").ToString());
                            }
                         }
                      }
@@ -417,7 +417,7 @@ namespace iQuoteSetup.Installers
                }
             }
          }
-         return rkto;
+         return chiavi;
       }
 
       #endregion

@@ -188,7 +188,7 @@ namespace iQuoteSetup.UserControls
                 case "iQuoteRevit":
                     ImpostazioniRevit ir = new ImpostazioniRevit() { Dock = DockStyle.Fill }; ;
                     ir.ParentControl = this;
-                    ir.ListChanged += Ic_ListChangedRevit;
+                    ir.ListChanged += Ir_ListChanged;
                     splitContainer1.Panel2.Controls.Add(ir);
                     break;
                 case "iQuote LiveUpdate":
@@ -215,7 +215,7 @@ namespace iQuoteSetup.UserControls
             btnNextEnabledChanged?.Invoke(btnNextEnabledChanged, check);
         }
 
-        private void Ic_ListChangedRevit(object sender, bool e)
+        private void Ir_ListChanged(object sender, bool e)
         {
             check = new ProgressEventArgs(SetupOptions.installRevit & e);
             btnNextEnabledChanged?.Invoke(btnNextEnabledChanged, check);
@@ -291,28 +291,28 @@ namespace iQuoteSetup.UserControls
                         // left as it is.
                         if (disableCadEvent)
                             break;
-                        bool check = bool.Parse(gridComponents.Rows[e.RowIndex].Cells["colCheck"].Value?.ToString() ?? "false");
+                        bool checkCad = bool.Parse(gridComponents.Rows[e.RowIndex].Cells["colCheck"].Value?.ToString() ?? "false");
                         // The panel holds an ImpostazioniCad only while the CAD row is the
                         // selected one; when it holds another control or none, the cast or index
                         // throws and only the option flag is updated.
                         try
                         {
-                            ((ImpostazioniCad)splitContainer1.Panel2.Controls[0]).SelectAll(check);
+                            ((ImpostazioniCad)splitContainer1.Panel2.Controls[0]).SelectAll(checkCad);
                         }
-                        catch (Exception x) { }
+                        catch (Exception) { }
 
-                        SetupOptions.installCad = check;
+                        SetupOptions.installCad = checkCad;
                         break;
                     case "iQuoteRevit":
                         if (disableCadEvent)
                             break;
-                        bool check1 = bool.Parse(gridComponents.Rows[e.RowIndex].Cells["colCheck"].Value?.ToString() ?? "false");
+                        bool checkRevit = bool.Parse(gridComponents.Rows[e.RowIndex].Cells["colCheck"].Value?.ToString() ?? "false");
                         try
                         {
-                            ((ImpostazioniRevit)splitContainer1.Panel2.Controls[0]).SelectAll(check1);
+                            ((ImpostazioniRevit)splitContainer1.Panel2.Controls[0]).SelectAll(checkRevit);
                         }
-                        catch (Exception x) { }
-                        SetupOptions.installRevit = check1;
+                        catch (Exception) { }
+                        SetupOptions.installRevit = checkRevit;
                         break;
                     case "iQuote LiveUpdate":
                         SetupOptions.installLiveupdate = bool.Parse(gridComponents.Rows[e.RowIndex].Cells["colCheck"].Value?.ToString() ?? "false");
@@ -320,9 +320,9 @@ namespace iQuoteSetup.UserControls
                 }
 
                 // Next is enabled when at least one component is chosen.
-                this.check = new ProgressEventArgs(SetupOptions.installBackoffice || SetupOptions.installLiveupdate ||
+                check = new ProgressEventArgs(SetupOptions.installBackoffice || SetupOptions.installLiveupdate ||
                     SetupOptions.installWin || SetupOptions.installCad || SetupOptions.installRevit);
-                btnNextEnabledChanged?.Invoke(btnNextEnabledChanged, this.check);
+                btnNextEnabledChanged?.Invoke(btnNextEnabledChanged, check);
             }
 
             Log.Write("Ending listComponents_ItemCheck", LogFileLevel.Normal, "SceltaComponenti", "listComponents_ItemCheck");
