@@ -49,7 +49,7 @@ namespace iQuoteSetup
             {
                 // Public server share, kept apart from PrivateAttachmentsPath under the same
                 // "iQuote\Server" parent.
-                return Path.Combine(LibraryPathRoot, "iQuote", "Server", "Public"); ;
+                return Path.Combine(LibraryPathRoot, "iQuote", "Server", "Public");
             }
         }
 

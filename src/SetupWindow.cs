@@ -77,7 +77,7 @@ namespace iQuoteSetup
             // it is cast directly.
             if (e != null)
             {
-                btnNext.Enabled = ((iQuoteSetup.UserControls.ProgressEventArgs)e).Abilita;
+                btnNext.Enabled = ((UserControls.ProgressEventArgs)e).Abilita;
             }
             else
             {
@@ -92,7 +92,7 @@ namespace iQuoteSetup
         {
             Log.Write("Starting Eula_btnNextEnabledChanged", LogFileLevel.Normal, "SetupWindow", "Eula_btnNextEnabledChanged");
             // The argument must be ProgressEventArgs; Abilita decides whether Next is enabled.
-            btnNext.Enabled = ((iQuoteSetup.UserControls.ProgressEventArgs)e).Abilita;
+            btnNext.Enabled = ((UserControls.ProgressEventArgs)e).Abilita;
             Application.DoEvents();
             Log.Write("Ending Eula_btnNextEnabledChanged", LogFileLevel.Normal, "SetupWindow", "Eula_btnNextEnabledChanged");
         }
@@ -162,12 +162,12 @@ namespace iQuoteSetup
                 {
                     if (SetupOptions.installCad == true)
                     {
-                        List<iQuoteSetup.Models.CadApp> selCad = new List<iQuoteSetup.Models.CadApp>();
-                        foreach (iQuoteSetup.Models.CadApp cad in SetupOptions.CadApplications)
+                        List<CadApp> selCad = new List<CadApp>();
+                        foreach (CadApp cad in SetupOptions.CadApplications)
                         {
                             if (!cad.versione.ToString().StartsWith("R"))
                             {
-                                foreach (Models.CadApp altroCad in selCad)
+                                foreach (CadApp altroCad in selCad)
                                 {
                                     // Two apps whose version text matches once the last two
                                     // characters are dropped count as a conflict. For example,
@@ -190,7 +190,7 @@ namespace iQuoteSetup
                 {
                     // Any exception in the check brings up this prompt. Answering No returns and
                     // leaves the current page on screen, so installation does not start.
-                    proceed = (MessageBox.Show(iQuoteSetup.Properties.Resources.TooManyCadSelected, "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes);
+                    proceed = (MessageBox.Show(Properties.Resources.TooManyCadSelected, "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes);
                 }
 
                 if (!proceed)

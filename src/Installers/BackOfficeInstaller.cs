@@ -270,7 +270,7 @@ namespace iQuoteSetup.Installers
                     var startInfo = new ProcessStartInfo
                     {
                         WindowStyle = ProcessWindowStyle.Hidden,
-                        FileName = $@"{Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe"}",
+                        FileName = Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe",
                         Arguments = $@"/c {Path.GetDirectoryName(Environment.SystemDirectory)}\Microsoft.NET\Framework\v4.0.30319\InstallUtil ""{installDir}\LaunchingService.exe""",
                         Verb = "runas",
                         UseShellExecute = true
@@ -279,7 +279,7 @@ namespace iQuoteSetup.Installers
                     var process = new Process() { StartInfo = startInfo };
                     // The logged path is built from Program Files and is not installDir, so the
                     // log can differ from the command actually run.
-                    Log.Write($"Process Start: {$@"/c {Path.GetDirectoryName(Environment.SystemDirectory)}\Microsoft.NET\Framework\v4.0.30319\InstallUtil ""{Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)}\Apice Consulting\Service\LaunchingService.exe"""}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
+                    Log.Write($@"Process Start: /c {Path.GetDirectoryName(Environment.SystemDirectory)}\Microsoft.NET\Framework\v4.0.30319\InstallUtil ""{Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)}\Apice Consulting\Service\LaunchingService.exe""", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
                     process.Start();
                     process.WaitForExit();
                     Log.Write($"Process ExitCode: {process.ExitCode}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
@@ -293,14 +293,14 @@ namespace iQuoteSetup.Installers
                             startInfo = new ProcessStartInfo
                             {
                                 WindowStyle = ProcessWindowStyle.Hidden,
-                                FileName = $@"{Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe"}",
+                                FileName = Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe",
                                 Arguments = "/c sc config LaunchingService start= auto",
                                 Verb = "runas",
                                 UseShellExecute = false
                             };
                             startInfo.CreateNoWindow = Program.HideInstallerWindow;
                             process = new Process() { StartInfo = startInfo };
-                            Log.Write($"Process Start: {"/c sc config LaunchingService start=auto"}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
+                            Log.Write("Process Start: /c sc config LaunchingService start=auto", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
                             process.Start();
                             process.WaitForExit();
                             Log.Write($"Process ExitCode: {process.ExitCode}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
@@ -310,7 +310,7 @@ namespace iQuoteSetup.Installers
                             startInfo = new ProcessStartInfo
                             {
                                 WindowStyle = ProcessWindowStyle.Hidden,
-                                FileName = $@"{Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe"}",
+                                FileName = Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe",
                                 Arguments = $@"/c {Path.GetFullPath(Environment.SystemDirectory)}\net start ""iQuoteService""",
                                 Verb = "runas",
                                 UseShellExecute = true
@@ -318,7 +318,7 @@ namespace iQuoteSetup.Installers
 
                             startInfo.CreateNoWindow = Program.HideInstallerWindow;
                             process = new Process() { StartInfo = startInfo };
-                            Log.Write($"Process Start: {$@"/c {Path.GetFullPath(Environment.SystemDirectory)}\net start ""iQuoteService"""}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
+                            Log.Write($@"Process Start: /c {Path.GetFullPath(Environment.SystemDirectory)}\net start ""iQuoteService""", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
                             process.Start();
                             process.WaitForExit();
                             Log.Write($"Process ExitCode: {process.ExitCode}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
@@ -343,14 +343,14 @@ namespace iQuoteSetup.Installers
                 {
                     var startInfo = new ProcessStartInfo
                     {
-                        FileName = $@"{Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe"}",
+                        FileName = Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe",
                         Arguments = $@"/c {Path.GetFullPath(Environment.SystemDirectory)}\net start ""iQuoteService""",
                         Verb = "runas",
                         UseShellExecute = true
                     };
                     startInfo.CreateNoWindow = Program.HideInstallerWindow;
                     var process = new Process() { StartInfo = startInfo };
-                    Log.Write($"Process Start: {$@"/c {Path.GetFullPath(Environment.SystemDirectory)}\net start ""iQuoteService"""}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
+                    Log.Write($@"Process Start: /c {Path.GetFullPath(Environment.SystemDirectory)}\net start ""iQuoteService""", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
                     process.Start();
                     process.WaitForExit();
                     Log.Write($"Process ExitCode: {process.ExitCode}", LogFileLevel.High, "BackOfficeInstaller", "ServiceInstall");
@@ -461,7 +461,7 @@ namespace iQuoteSetup.Installers
             var percorsoService = Path.Combine(Path.GetDirectoryName(percorso), "iQuoteService");
             ProcessStartInfo startInfo = new ProcessStartInfo
             {
-                FileName = $@"{Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe"}",
+                FileName = Path.GetFullPath(Environment.SystemDirectory) + "\\cmd.exe",
                 Arguments = $@"/c {Path.GetDirectoryName(Environment.SystemDirectory)}\Microsoft.NET\Framework\v4.0.30319\InstallUtil -u ""{percorsoService}\LaunchingService.exe""",
                 Verb = "runas",
                 UseShellExecute = true,

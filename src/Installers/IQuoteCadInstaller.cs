@@ -485,7 +485,7 @@ namespace iQuoteSetup.Installers
         /// </summary>
         public static Boolean CheckCADInstallazione()
         {
-            Log.Write(string.Format("Starting CheckCADInstallazione"), LogFileLevel.Normal, "iQuoteCadInstaller", "CheckCADInstallazione");
+            Log.Write("Starting CheckCADInstallazione", LogFileLevel.Normal, "iQuoteCadInstaller", "CheckCADInstallazione");
 
             using (RegistryKey regIqCad = Registry.LocalMachine.OpenSubKey(@"Software\Dranedex Consulting\iQuoteCad"))
             {
@@ -496,14 +496,14 @@ namespace iQuoteSetup.Installers
                     {
                         if (Directory.Exists(RegIqCadPath.ToString()) && Directory.GetFiles(RegIqCadPath.ToString(), "iQuoteAcad.dll", SearchOption.AllDirectories).Any())
                         {
-                            Log.Write(string.Format("Ending CheckCADInstallazione"), LogFileLevel.Normal, "iQuoteCadInstaller", "CheckCADInstallazione");
+                            Log.Write("Ending CheckCADInstallazione", LogFileLevel.Normal, "iQuoteCadInstaller", "CheckCADInstallazione");
                             return true;
                         }
                     }
                 }
             }
 
-            Log.Write(string.Format("Ending CheckCADInstallazione"), LogFileLevel.Normal, "iQuoteCadInstaller", "CheckCADInstallazione");
+            Log.Write("Ending CheckCADInstallazione", LogFileLevel.Normal, "iQuoteCadInstaller", "CheckCADInstallazione");
             return false;
         }
 
@@ -529,11 +529,9 @@ namespace iQuoteSetup.Installers
                                 if (regIqKey != null)
                                 {
                                     string versionCad = regIqKey.GetValue("Type").ToString();
-                                    // TryParse sets ver to its default when parsing fails, not to
-                                    // the value assigned here, so an unparsable Type only matches
-                                    // a tipo equal to that default.
-                                    VersioneCad ver = VersioneCad.R2015;
-                                    Enum.TryParse(versionCad, out ver);
+                                    // TryParse sets ver to its default when parsing fails, so an
+                                    // unparsable Type only matches a tipo equal to that default.
+                                    Enum.TryParse(versionCad, out VersioneCad ver);
                                     if (ver == tipo)
                                     {
                                         Descr.Add(regIqKey.Name.Split('\\').Last());

@@ -1,4 +1,5 @@
 using iQuoteSetup.Enums;
+using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,19 +67,19 @@ namespace iQuoteSetup.Installers
 
             try
             {
-               using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate", true))
+               using (RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate", true))
                {
                   if (rk != null)
                   {
-                     rk.SetValue("Path", SetupOptions.PercorsoProgrammaLiveUpdate, Microsoft.Win32.RegistryValueKind.String);
+                     rk.SetValue("Path", SetupOptions.PercorsoProgrammaLiveUpdate, RegistryValueKind.String);
                   }
                   else
                   {
-                     using (Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate"))
+                     using (RegistryKey rk2 = Registry.LocalMachine.CreateSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate"))
                      {
                         if (rk2 != null)
                         {
-                           rk2.SetValue("Path", SetupOptions.PercorsoProgrammaLiveUpdate, Microsoft.Win32.RegistryValueKind.String);
+                           rk2.SetValue("Path", SetupOptions.PercorsoProgrammaLiveUpdate, RegistryValueKind.String);
                         }
                         else
                         {
@@ -98,19 +99,19 @@ namespace iQuoteSetup.Installers
             try
             {
                // Writing to the HKLM Run key starts the helper for every user who signs in.
-               using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+               using (RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true))
                {
                   if (rk != null)
                   {
-                     rk.SetValue("iQuoteLiveUpdate", $"{SetupOptions.PercorsoProgrammaLiveUpdate}\\iQuoteLiveUpdate.exe /Silent", Microsoft.Win32.RegistryValueKind.String);
+                     rk.SetValue("iQuoteLiveUpdate", $"{SetupOptions.PercorsoProgrammaLiveUpdate}\\iQuoteLiveUpdate.exe /Silent", RegistryValueKind.String);
                   }
                   else
                   {
-                     using (Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run"))
+                     using (RegistryKey rk2 = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run"))
                      {
                         if (rk2 != null)
                         {
-                           rk2.SetValue("iQuoteLiveUpdate", $"{SetupOptions.PercorsoProgrammaLiveUpdate}\\iQuoteLiveUpdate.exe /Silent", Microsoft.Win32.RegistryValueKind.String);
+                           rk2.SetValue("iQuoteLiveUpdate", $"{SetupOptions.PercorsoProgrammaLiveUpdate}\\iQuoteLiveUpdate.exe /Silent", RegistryValueKind.String);
                         }
                         else
                         {
@@ -150,19 +151,7 @@ namespace iQuoteSetup.Installers
          Log.Write("Starting RunIQuoteLiveUpdate", LogFileLevel.High, "IQuoteLiveUpdateInstaller", "RunIQuoteLiveUpdate");
          try
          {
-
-            System.Diagnostics.ProcessStartInfo pi;
-            System.Diagnostics.Process pr;
-            pi = new System.Diagnostics.ProcessStartInfo(Path.Combine(SetupOptions.PercorsoProgrammaLiveUpdate, "iQuoteLiveUpdate.exe"), "/Silent");
-
-
-            pr = new System.Diagnostics.Process();
-
-            pr.StartInfo = pi;
-
-            pr.Start();
-
-
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Path.Combine(SetupOptions.PercorsoProgrammaLiveUpdate, "iQuoteLiveUpdate.exe"), "/Silent"));
          }
          catch (Exception excp)
          {
@@ -186,7 +175,7 @@ namespace iQuoteSetup.Installers
       {
          Log.Write($"Starting CheckLiveUpdateInstallazione", LogFileLevel.Normal, "iQuoteLiveUpdateInstaller", "CheckLiveUpdateInstallazione");
 
-         using (Microsoft.Win32.RegistryKey rkconfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate"))
+         using (RegistryKey rkconfig = Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate"))
          {
             if (rkconfig != null)
             {
@@ -216,7 +205,7 @@ namespace iQuoteSetup.Installers
       {
          Log.Write("Starting UninstallLiveUpdate", LogFileLevel.High, "IQuoteLiveUpdateInstaller", "UninstallLiveUpdate");
          string path = "";
-         using (Microsoft.Win32.RegistryKey rkconfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate"))
+         using (RegistryKey rkconfig = Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteLiveUpdate"))
          {
             if (rkconfig != null)
             {

@@ -1,5 +1,6 @@
 using iQuoteSetup.Enums;
 using iQuoteSetup.Models;
+using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -130,18 +131,18 @@ namespace iQuoteSetup.Installers
 
                   try
                   {
-                     Microsoft.Win32.RegistryKey rkconfig;
-                     rkconfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit", true);
+                     RegistryKey rkconfig;
+                     rkconfig = Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit", true);
                      if (rkconfig == null)
                      {
-                        rkconfig = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Dranedex Consulting\\iQuoteRevit");
+                        rkconfig = Registry.LocalMachine.CreateSubKey("Software\\Dranedex Consulting\\iQuoteRevit");
                      }
 
                      // Path holds the shared root, not the per-year folder.
                      // CheckRevitInstallazione and UninstallRevit both rely on this value.
-                     rkconfig.SetValue("Path", SetupOptions.PercorsoProgrammaRevit, Microsoft.Win32.RegistryValueKind.String);
+                     rkconfig.SetValue("Path", SetupOptions.PercorsoProgrammaRevit, RegistryValueKind.String);
 
-                     Microsoft.Win32.RegistryKey rkconfigAppList = rkconfig.OpenSubKey("Applications", true);
+                     RegistryKey rkconfigAppList = rkconfig.OpenSubKey("Applications", true);
                      if (rkconfigAppList == null)
                      {
                         rkconfigAppList = rkconfig.CreateSubKey("Applications");
@@ -149,16 +150,16 @@ namespace iQuoteSetup.Installers
                      // The per-application key is named by the product description. A second
                      // install of the same product overwrites its values instead of adding a new
                      // entry.
-                     Microsoft.Win32.RegistryKey rkAppKey = rkconfigAppList.OpenSubKey(app.Descrizione, true);
+                     RegistryKey rkAppKey = rkconfigAppList.OpenSubKey(app.Descrizione, true);
                      if (rkAppKey == null)
                      {
                         rkAppKey = rkconfigAppList.CreateSubKey(app.Descrizione);
                      }
-                     rkAppKey.SetValue("ExecutableFile", Path.Combine(app.Folder, "Revit.exe"), Microsoft.Win32.RegistryValueKind.String);
-                     rkAppKey.SetValue("Chiave", app.SubKey, Microsoft.Win32.RegistryValueKind.String);
+                     rkAppKey.SetValue("ExecutableFile", Path.Combine(app.Folder, "Revit.exe"), RegistryValueKind.String);
+                     rkAppKey.SetValue("Chiave", app.SubKey, RegistryValueKind.String);
                      // Type stores the enum name, for example "R2025". LookForRegistryKey parses
                      // it back to pick which entries to remove.
-                     rkAppKey.SetValue("Type", app.versione.ToString(), Microsoft.Win32.RegistryValueKind.String);
+                     rkAppKey.SetValue("Type", app.versione.ToString(), RegistryValueKind.String);
                      rkAppKey.Dispose();
 
                      rkconfigAppList.Dispose();
@@ -208,7 +209,7 @@ namespace iQuoteSetup.Installers
          try
          {
 
-            Microsoft.Win32.RegistryKey revitKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit");
+            RegistryKey revitKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit");
             if (revitKey == null)
             {
                return lst;
@@ -218,7 +219,7 @@ namespace iQuoteSetup.Installers
             {
                return lst;
             }
-            Microsoft.Win32.RegistryKey yearKey = null;
+            RegistryKey yearKey = null;
             foreach (string key in subkeynames)
             {
                try
@@ -226,20 +227,20 @@ namespace iQuoteSetup.Installers
                   switch (key)
                   {
                      case "2024":
-                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        yearKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
                         if (yearKey == null) { continue; }
                         break;
 
                      case "2025":
-                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        yearKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
                         if (yearKey == null) { continue; }
                         break;
                      case "2026":
-                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        yearKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
                         if (yearKey == null) { continue; }
                         break;
                      case "2027":
-                        yearKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
+                        yearKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Autodesk\\Revit\\" + key);
                         if (yearKey == null) { continue; }
                         break;
                      default:
@@ -255,7 +256,7 @@ namespace iQuoteSetup.Installers
                   string[] productKeyNames = yearKey.GetSubKeyNames().Where(a => a.Contains(":")).ToArray();
                   foreach (string productKeyName in productKeyNames)
                   {
-                     Microsoft.Win32.RegistryKey productKey = yearKey.OpenSubKey(productKeyName);
+                     RegistryKey productKey = yearKey.OpenSubKey(productKeyName);
                      // Registry names ignore case; some registries hand them back lower-cased.
                      string[] splitted = productKeyName.ToUpper().Split(':');
 
@@ -362,7 +363,7 @@ namespace iQuoteSetup.Installers
       {
          Log.Write("Starting CheckRevitInstallazione", LogFileLevel.Normal, "iQuoteRevitInstaller", "CheckRevitInstallazione");
          
-         using (Microsoft.Win32.RegistryKey rkconfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit"))
+         using (RegistryKey rkconfig = Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit"))
          {
             if (rkconfig != null)
             {
@@ -392,7 +393,7 @@ namespace iQuoteSetup.Installers
       private static List<string> LookForRegistryKey(VersioneRevit tipo, ref List<string> Descr)
       {
          List<string> chiavi = new List<string>();
-         using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit\\Applications"))
+         using (RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit\\Applications"))
          {
             if (rk != null)
             {
@@ -401,7 +402,7 @@ namespace iQuoteSetup.Installers
                {
                   foreach (string value in values)
                   {
-                     using (Microsoft.Win32.RegistryKey rks = rk.OpenSubKey(value))
+                     using (RegistryKey rks = rk.OpenSubKey(value))
                      {
                         if (rks != null)
                         {
@@ -438,7 +439,7 @@ namespace iQuoteSetup.Installers
          // The key names go into deleted, and the returned Chiave list is discarded. Each
          // name is then combined into a relative path below.
          LookForRegistryKey(tipo, ref deleted);
-         using (Microsoft.Win32.RegistryKey rkconfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit"))
+         using (RegistryKey rkconfig = Registry.LocalMachine.OpenSubKey("Software\\Dranedex Consulting\\iQuoteRevit"))
          {
             if (rkconfig != null)
             {

@@ -2,6 +2,7 @@ using iQuoteSetup.Enums;
 using iQuoteSetup.Models;
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -93,12 +94,12 @@ namespace iQuoteSetup.Installers
                 return true;
             }
 
-            using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
+            using SqlConnection conn = new SqlConnection(MASTERDB_CONNECTION);
             try
             {
                 conn.Open();
             }
-            catch (System.Data.SqlClient.SqlException e)
+            catch (SqlException e)
             {
                 Log.Write($"Exception in CheckSQLInstance: {e.Message}", LogFileLevel.VeryHigh, "SQLInstaller", "CheckSQLInstance");
                 return false;
@@ -174,12 +175,12 @@ namespace iQuoteSetup.Installers
                 return true;
             }
 
-            using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(IQUOTEDB_CONNECTION);
+            using SqlConnection conn = new SqlConnection(IQUOTEDB_CONNECTION);
             try
             {
                 conn.Open();
             }
-            catch (System.Data.SqlClient.SqlException e)
+            catch (SqlException e)
             {
                 Log.Write($"Exception in CheckDBInstance: {e.Message}", LogFileLevel.High, "SQLInstaller", "CheckDBInstance");
                 return false;
@@ -220,7 +221,7 @@ namespace iQuoteSetup.Installers
                 // Stop IIS
                 RunProcess("iisreset /stop", "InstallDB");
 
-                using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
+                using SqlConnection conn = new SqlConnection(MASTERDB_CONNECTION);
                 conn.Open();
 
                 string backupFileLocation = Path.Combine(dbBackupPath, dataBackupFile);
@@ -231,10 +232,10 @@ namespace iQuoteSetup.Installers
                 const string CREATE_DATABASE_QUERY = "CREATE DATABASE iQuote";
                 const string SELECT_LOCATION_QUERY = "SELECT name, physical_name AS current_file_location FROM sys.master_files where name = 'iquote' OR name = 'iquote_LOG'";
 
-                System.Data.SqlClient.SqlCommand createCommand = new System.Data.SqlClient.SqlCommand(CREATE_DATABASE_QUERY, conn);
+                SqlCommand createCommand = new SqlCommand(CREATE_DATABASE_QUERY, conn);
                 createCommand.CommandTimeout = 60;
 
-                System.Data.SqlClient.SqlCommand selectLocationCommand = new System.Data.SqlClient.SqlCommand(SELECT_LOCATION_QUERY, conn);
+                SqlCommand selectLocationCommand = new SqlCommand(SELECT_LOCATION_QUERY, conn);
                 selectLocationCommand.CommandTimeout = 60;
 
                 try
@@ -253,7 +254,7 @@ namespace iQuoteSetup.Installers
                 string iquoteDbLocation = "";
                 string iquoteLogLocation = "";
 
-                System.Data.SqlClient.SqlDataReader reader = selectLocationCommand.ExecuteReader();
+                SqlDataReader reader = selectLocationCommand.ExecuteReader();
                 // A row named iquote (any case) supplies the data file; every other row is treated
                 // as the log file. If the query returns no rows, both paths stay empty.
                 while (reader.Read())
@@ -278,13 +279,13 @@ namespace iQuoteSetup.Installers
                 string RESTORE_DATABASE_QUERY = $"RESTORE DATABASE iQuote FROM DISK = '{backupFileLocation.Replace("'", "''")}' WITH NOUNLOAD, REPLACE, STATS = 10, MOVE 'iQuote' TO '{iquoteDbLocation.Replace("'", "''")}', MOVE 'iQuote_log' TO '{iquoteLogLocation.Replace("'", "''")}'";
                 String SET_MULTI_USER_QUERY = "ALTER DATABASE iQuote SET MULTI_USER WITH ROLLBACK IMMEDIATE";
 
-                System.Data.SqlClient.SqlCommand singleUserCommand = new System.Data.SqlClient.SqlCommand(SET_SINGLE_USER_QUERY, conn);
+                SqlCommand singleUserCommand = new SqlCommand(SET_SINGLE_USER_QUERY, conn);
                 singleUserCommand.CommandTimeout = 60;
 
-                System.Data.SqlClient.SqlCommand restoreCommand = new System.Data.SqlClient.SqlCommand(RESTORE_DATABASE_QUERY, conn);
+                SqlCommand restoreCommand = new SqlCommand(RESTORE_DATABASE_QUERY, conn);
                 restoreCommand.CommandTimeout = 60;
 
-                System.Data.SqlClient.SqlCommand multiUserCommand = new System.Data.SqlClient.SqlCommand(SET_MULTI_USER_QUERY, conn);
+                SqlCommand multiUserCommand = new SqlCommand(SET_MULTI_USER_QUERY, conn);
                 multiUserCommand.CommandTimeout = 60;
 
                 bool restoreNeeded = false;
@@ -369,11 +370,11 @@ namespace iQuoteSetup.Installers
             try
             {
                 string checkQuery = "select count(*) cnt from sys.server_principals Where name = 'IIS APPPOOL\\DefaultAppPool'";
-                using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(MASTERDB_CONNECTION);
+                using SqlConnection conn = new SqlConnection(MASTERDB_CONNECTION);
                 conn.Open();
 
-                System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(checkQuery, conn);
-                System.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader();
+                SqlCommand cmd = new SqlCommand(checkQuery, conn);
+                SqlDataReader reader = cmd.ExecuteReader();
 
                 bool loginFound = false;
                 if (reader.HasRows)
@@ -437,10 +438,10 @@ namespace iQuoteSetup.Installers
                 List<PreferenzeUtente> listaDaAggiungere = new List<PreferenzeUtente>();
                 List<PreferenzeUtente> listaDaAggiornare = new List<PreferenzeUtente>();
 
-                using System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(IQUOTEDB_CONNECTION);
+                using SqlConnection conn = new SqlConnection(IQUOTEDB_CONNECTION);
                 conn.Open();
-                System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("select * from PreferenzeUtente where Utente_Id is null", conn);
-                System.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader();
+                SqlCommand cmd = new SqlCommand("select * from PreferenzeUtente where Utente_Id is null", conn);
+                SqlDataReader reader = cmd.ExecuteReader();
 
                 PreferenzeUtente preferenzaTrovata;
 
@@ -565,12 +566,12 @@ namespace iQuoteSetup.Installers
         /// true, otherwise UPDATE of Valore by Id. Before the first write, the list must contain at
         /// least one item, because it is read at index 0.
         /// </summary>
-        private static bool ScriviSuDB(List<PreferenzeUtente> lista, System.Data.SqlClient.SqlConnection conn, bool ToAdd)
+        private static bool ScriviSuDB(List<PreferenzeUtente> lista, SqlConnection conn, bool ToAdd)
         {
             Log.Write("Starting ScriviSuDB", LogFileLevel.High, "SQLInstaller", "ScriviSuDB");
             try
             {
-                System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("", conn);
+                SqlCommand command = new SqlCommand("", conn);
 
                 if (ToAdd)
                 {

@@ -37,7 +37,7 @@ namespace iQuoteSetup.Models
             if (versione.ToString().StartsWith("R"))
                 return string.Empty;
             else
-                return $"{versione.ToString().Substring(7)}";
+                return versione.ToString().Substring(7);
         }
         /// <summary>
         /// Builds the package file name. OEM versions add the language, the derived version number
@@ -46,7 +46,7 @@ namespace iQuoteSetup.Models
         public string GetIQZname(string platformFolder = "x64")
         {
             if (versione.ToString().StartsWith("R"))
-                return $"Setup_iQuoteCad_AutoCAD_{platformFolder}_{versione.ToString()}.iqz";
+                return $"Setup_iQuoteCad_AutoCAD_{platformFolder}_{versione}.iqz";
             else
                 return $"Setup_iQuoteCad_AutoCAD OEM_{GetLanguageOEM()}_{platformFolder}_{GetVersionNumber()}_Full.iqz";
         }

@@ -20,7 +20,7 @@ namespace iQuoteSetup.Models
         /// </summary>
         public string GetIQZname(string platformFolder = "x64")
         {
-            return $"Setup_iQuoteRevit_Revit_{platformFolder}_{versione.ToString()}.iqz";
+            return $"Setup_iQuoteRevit_Revit_{platformFolder}_{versione}.iqz";
         }
     }
 }

@@ -67,7 +67,7 @@ namespace iQuoteSetup.UserControls
                 returnCode = InstallaServer();
                 // A failed part is shown to the user and gets no uninstall entry. It still takes
                 // its progress step, and the parts after it still run.
-                Log.Write($"InstallaServer ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
+                Log.Write($"InstallaServer ReturnCode: {returnCode}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Create the will be uninstaller entry for BackOfffice installation
                 if (returnCode != ReturnCode.Ok)
@@ -85,7 +85,7 @@ namespace iQuoteSetup.UserControls
                 MainLB.Text = Resources.InstallingClient;
                 Application.DoEvents();
                 returnCode = InstallaClient();
-                Log.Write($"InstallaClient ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
+                Log.Write($"InstallaClient ReturnCode: {returnCode}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Create the will be uninstaller entry for iQuoteWin installation
                 if (returnCode != ReturnCode.Ok)
@@ -102,7 +102,7 @@ namespace iQuoteSetup.UserControls
                 MainLB.Text = Resources.InstallingCad;
                 Application.DoEvents();
                 returnCode = InstallaCad();
-                Log.Write($"InstallaCad ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
+                Log.Write($"InstallaCad ReturnCode: {returnCode}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Several CAD applications can share one version. This list makes sure each
                 // version gets only one uninstall entry.
@@ -228,7 +228,7 @@ namespace iQuoteSetup.UserControls
                 MainLB.Text = Resources.InstallingRevit;
                 Application.DoEvents();
                 returnCode = InstallaRevit();
-                Log.Write($"InstallaRevit ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
+                Log.Write($"InstallaRevit ReturnCode: {returnCode}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Same once-per-version rule as the CAD list above, applied to the Revit
                 // applications.
@@ -283,7 +283,7 @@ namespace iQuoteSetup.UserControls
                 MainLB.Text = Resources.InstallingLiveUpdate;
                 Application.DoEvents();
                 returnCode = InstallaLiveUpdate();
-                Log.Write($"InstallaLiveUpdate ReturnCode: {returnCode.ToString()}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
+                Log.Write($"InstallaLiveUpdate ReturnCode: {returnCode}", LogFileLevel.VeryHigh, "InstallationProgress", "IniziaInstallazione");
 
                 // Create the will be uninstaller entry for LiveUpdate installation
                 if (returnCode != ReturnCode.Ok)
@@ -543,7 +543,7 @@ namespace iQuoteSetup.UserControls
             if (IQuoteCadInstaller.InstallaIQuoteCad(InstallationPB, OperationLB, 80) == false)
             {
                 Log.Write("Ending InstallaCad", LogFileLevel.High, "InstallationProgress", "InstallaCad");
-                return ReturnCode.iQuoteCadInstallError; ;
+                return ReturnCode.iQuoteCadInstallError;
             }
 
             OperationLB.Text = Resources.SavingUserPreferences;

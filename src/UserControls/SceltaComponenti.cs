@@ -178,7 +178,7 @@ namespace iQuoteSetup.UserControls
                     splitContainer1.Panel2.Controls.Add(new ImpostazioniClient() { Dock = DockStyle.Fill });
                     break;
                 case "iQuoteCad":
-                    ImpostazioniCad ic = new ImpostazioniCad() { Dock = DockStyle.Fill }; ;
+                    ImpostazioniCad ic = new ImpostazioniCad() { Dock = DockStyle.Fill };
                     ic.ParentControl = this;
                     // The panel reports changes in its own list through this handler, which
                     // recomputes the Next state.
@@ -186,7 +186,7 @@ namespace iQuoteSetup.UserControls
                     splitContainer1.Panel2.Controls.Add(ic);
                     break;
                 case "iQuoteRevit":
-                    ImpostazioniRevit ir = new ImpostazioniRevit() { Dock = DockStyle.Fill }; ;
+                    ImpostazioniRevit ir = new ImpostazioniRevit() { Dock = DockStyle.Fill };
                     ir.ParentControl = this;
                     ir.ListChanged += Ir_ListChanged;
                     splitContainer1.Panel2.Controls.Add(ir);
