@@ -428,7 +428,7 @@ namespace iQuoteSetup.Installers
                     foreach (var kvp in dic)
                     {
                         string v = kvp.Key;
-                        var (tipo, cad) = kvp.Value;
+                        var (tipo, productCode) = kvp.Value;
 
                         RegistryKey regAuto = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Autodesk\AutoCAD\" + v);
                         if (regAuto != null)
@@ -445,19 +445,19 @@ namespace iQuoteSetup.Installers
                                     string[] Chiave = str.ToUpper().Split(':');
                                     if (Chiave.Length != 2) continue;
 
-                                    if (!Chiave[0].StartsWith(cad)) continue;
+                                    if (!Chiave[0].StartsWith(productCode)) continue;
 
                                     String registry = @"SOFTWARE\Autodesk\AutoCAD\" + v + @"\" + str;
                                     RegistryKey key = Registry.LocalMachine.OpenSubKey(registry);
                                     String name = key?.GetValue("ProductName")?.ToString();
                                     String folder = key?.GetValue("AcadLocation")?.ToString();
-                                    String[] subKey = regAutoVersion.OpenSubKey("Applications")?.GetSubKeyNames();
+                                    String[] applications = regAutoVersion.OpenSubKey("Applications")?.GetSubKeyNames();
 
                                     if (name != null && folder != null)
                                     {
                                         // A subkey with no Applications key at all still counts as
                                         // lacking the add-on.
-                                        if (subKey == null || !subKey.Any(a => a.ToUpper().Contains("IQUOTECAD")))
+                                        if (applications == null || !applications.Any(a => a.ToUpper().Contains("IQUOTECAD")))
                                         {
                                             elencoApp.Add(new CadApp()
                                             {

@@ -397,12 +397,12 @@ namespace iQuoteSetup.Installers
          {
             if (rk != null)
             {
-               string[] values = rk.GetSubKeyNames();
-               if (values != null)
+               string[] keyNames = rk.GetSubKeyNames();
+               if (keyNames != null)
                {
-                  foreach (string value in values)
+                  foreach (string keyName in keyNames)
                   {
-                     using (RegistryKey rks = rk.OpenSubKey(value))
+                     using (RegistryKey rks = rk.OpenSubKey(keyName))
                      {
                         if (rks != null)
                         {
