@@ -72,11 +72,11 @@ namespace iQuoteSetup.Preferenze
             using (StreamWriter writer = File.CreateText(LocalFilename))
             {
                 JsonSerializer serializer = new JsonSerializer();
-                serializer.ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore;
+                serializer.ReferenceLoopHandling = ReferenceLoopHandling.Ignore;
                 // These settings must match those in LoadPreferenzeLocali, or the $id/$ref
                 // metadata written here will not be read back the same way.
-                serializer.PreserveReferencesHandling = Newtonsoft.Json.PreserveReferencesHandling.Objects;
-                serializer.NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore;
+                serializer.PreserveReferencesHandling = PreserveReferencesHandling.Objects;
+                serializer.NullValueHandling = NullValueHandling.Ignore;
                 serializer.Serialize(writer, ListaPreferenzeLocali);
             }
             Log.Write("Ending SavePreferenzeLocali", LogFileLevel.High, "Preferenze", "SavePreferenzeLocali");
@@ -109,9 +109,9 @@ namespace iQuoteSetup.Preferenze
                 using (StreamReader r = File.OpenText(LocalFilename))
                 {
                     JsonSerializer serializer = new JsonSerializer();
-                    serializer.ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore;
-                    serializer.PreserveReferencesHandling = Newtonsoft.Json.PreserveReferencesHandling.Objects;
-                    serializer.NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore;
+                    serializer.ReferenceLoopHandling = ReferenceLoopHandling.Ignore;
+                    serializer.PreserveReferencesHandling = PreserveReferencesHandling.Objects;
+                    serializer.NullValueHandling = NullValueHandling.Ignore;
 
                     // Replaces the list instance rather than filling it, so anything bound to the
                     // old collection will not see the loaded items.
